@@ -1,0 +1,60 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Bratevan
+{
+    public static class Encryption
+    {
+        public static byte[] Encrypt(byte[] input, string key)
+        {
+            //Encoding Option
+            TripleDESCryptoServiceProvider desEncryptor = new()
+            {
+                Key = Encoding.UTF8.GetBytes(key),
+                Mode = CipherMode.ECB,
+                Padding = PaddingMode.PKCS7
+            };
+
+            //Encrypt the byte array
+            ICryptoTransform DESEncrypto = desEncryptor.CreateEncryptor();
+
+            Console.WriteLine("test");
+
+            byte[] returnableArray = DESEncrypto.TransformFinalBlock(input, 0, input.Length);
+
+            desEncryptor.Clear();
+
+            return returnableArray;
+        }
+
+        public static byte[] Decrypt(byte[] input, string key)
+        {
+            try
+            {
+                //Decoding Option
+                TripleDESCryptoServiceProvider desEncryptor = new()
+                {
+                    Key = Encoding.UTF8.GetBytes(key),
+                    Mode = CipherMode.ECB,
+                    Padding = PaddingMode.PKCS7
+                };
+
+                //Decrypt the byte array
+                ICryptoTransform DESDecrypto = desEncryptor.CreateDecryptor();
+
+                Console.WriteLine("tesst");
+
+                byte[] returnableArray = DESDecrypto.TransformFinalBlock(input, 0, input.Length);
+
+                desEncryptor.Clear();
+
+                return returnableArray;
+            }
+            catch
+            {
+                throw new ArgumentException("Decryption Error; Failed to Decrypt input! It's likely the Decryption-Key wasn't a match for the data.");
+            }
+        }
+    }
+}

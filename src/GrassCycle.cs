@@ -1,0 +1,85 @@
+using Torlelix.Data.Blocks;
+using Torlelix.Data.Storage.Structures;
+using System;
+
+public static class GrassCycle
+{
+    private static Random random = new Random();
+
+    public static void Scan(int x, int y, int z, ushort placingId)
+    {
+        if (!Argosy.Get(placingId).Solid)
+        {
+            if (BlockUpdateFunctions.Get(x, (y - 1), z) == 1)
+            {
+                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, (y - 1), z, 1));
+            }
+        }
+        else
+        {
+            if (BlockUpdateFunctions.Get(x, (y - 1), z) == 2)
+            {
+                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, (y - 1), z, 2));
+            }
+        }
+        if (placingId == 1)
+        {
+            if (!Argosy.Get(BlockUpdateFunctions.Get(x, (y + 1), z)).Solid)
+            {
+                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, y, z, 1));
+            }
+        }
+        if (placingId == 2)
+        {
+            if (Argosy.Get(BlockUpdateFunctions.Get(x, (y + 1), z)).Solid)
+            {
+                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, y, z, 2));
+            }
+        }
+    }
+
+    public static void Run()
+    {
+        for (int i = 0; i < BlockUpdateIndex.IndexCount("dirt-to-grass"); i++)
+        {
+            GridCell c = BlockUpdateIndex.PopIndex("dirt-to-grass");
+            if (Argosy.Get(BlockUpdateFunctions.Get(c.x, (c.y + 1), c.z)).Solid) { continue; }
+            for (int x = -1; x <= 1; x++)
+                for (int y = -1; y <= 1; y++)
+                    for (int z = -1; z <= 1; z++)
+                        if (!(x == 0 && z == 0)) {
+                            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) != 1) { break; }
+                            ushort block = BlockUpdateFunctions.Get(c.x + x, c.y + y, c.z + z);
+                            if (block == 2)
+                            {
+                                if (random.Next(0, 2048) == 0)
+                                {
+                                    BlockUpdateFunctions.Set(c.x, c.y, c.z, 2);
+                                }
+                            }
+                        }
+            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 1)
+            {
+                BlockUpdateIndex.AppIndex("dirt-to-grass", c);
+            }
+        }
+        for (int i = 0; i < BlockUpdateIndex.IndexCount("grass-to-dirt"); i++)
+        {
+            GridCell c = BlockUpdateIndex.PopIndex("grass-to-dirt");
+            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 2)
+            {
+                if (Argosy.Get(BlockUpdateFunctions.Get(c.x, (c.y + 1), c.z)).Solid)
+                {
+                    if (random.Next(0, 2048) == 0)
+                    {
+                        BlockUpdateFunctions.Set(c.x, c.y, c.z, 1);
+                    }
+                }
+                if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 2)
+                {
+                    BlockUpdateIndex.AppIndex("grass-to-dirt", c);
+                }
+            }
+        }
+    }    
+}

@@ -1,0 +1,91 @@
+using Torlelix.Data.Storage.Containers;
+using UnityEngine;
+using SimplexNoise;
+
+public class StandardMountainBiome_Hilly : StandardMountainBiome
+{
+    public override int GetHeight(int wx, int wz)
+    {
+        return Mathf.CeilToInt((Noise.Generate(wx * 0.064f, 0, wz * 0.064f) * 0.4f +
+            Noise.Generate(wx * 0.021f, 0, wz * 0.021f) * 0.4f +
+            Noise.Generate(wx * 0.008f, 0, wz * 0.008f)) * 24 + 70);
+    }
+
+    public override int BeachHeight { get { return 67; } }
+    public override bool EnableCaves { get { return true; } }
+}
+
+public class StandardMountainBiome_Hilly_NoCaves : StandardMountainBiome_Hilly
+{
+    public override bool EnableCaves { get { return false; } }
+}
+
+public class StandardMountainBiome_Mountain : StandardMountainBiome
+{
+    public override int GetHeight(int wx, int wz)
+    {
+        if(Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 60) > 96)
+        {
+            float i = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
+            if (i < 0)
+            {
+                i = Mathf.Abs(i);
+            }
+            if (i > 140)
+            {
+                float j = Noise.Generate(wx * 0.29f, 0, wz * 0.29f);
+                if (j < 0)
+                {
+                    j = Mathf.Abs(i);
+                }
+
+                return Mathf.RoundToInt(j * 24 + 75);
+            }
+            return Mathf.RoundToInt(i * 16 + 80);
+        }
+        return Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.029f) * 6 + 80);
+    }
+
+    public override int BeachHeight { get { return 67; } }
+    public override bool EnableCaves { get { return true; } }
+}
+
+public class StandardMountainBiome_Mountain_NoCaves : StandardMountainBiome_Mountain
+{
+    public override bool EnableCaves { get { return false; } }
+}
+
+public class StandardMountainBiome_OceanMountain : StandardMountainBiome
+{
+    public override int GetHeight(int wx, int wz)
+    {
+        if(Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 70) > 96)
+        {
+            float i = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
+            if (i < 0)
+            {
+                i = Mathf.Abs(i);
+            }
+            if (i > 140)
+            {
+                float j = Noise.Generate(wx * 0.29f, 0, wz * 0.29f);
+                if (j < 0)
+                {
+                    j = Mathf.Abs(i);
+                }
+
+                return Mathf.RoundToInt(j * 24 + 60);
+            }
+            return Mathf.RoundToInt(i * 32 + 80);
+        }
+        return Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.029f) * 16 + 70);
+    }
+    public override int BeachHeight { get { return 68; } }
+
+    public override bool EnableCaves { get { return true; } }
+}
+
+public class StandardMountainBiome_OceanMountain_NoCaves : StandardMountainBiome_OceanMountain
+{
+    public override bool EnableCaves { get { return false; } }
+}
