@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading;
 using BufferSharp;
 using Config.Runtime;
-using Torlelix.Data.Serialization.Compression;
+using Bratevan.Compression;
 
 public static class BlockUpdateIndex
 {

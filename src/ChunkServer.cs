@@ -33,14 +33,14 @@ public static class ChunkServer
             if (!ChunkServerCache.QueueEmpty(clientId))
             {
                 var popped = ChunkServerCache.PopQueue(clientId);
-                ushort[] chunk = Torlelix.Data.Serialization.Compression.RunLengthEncoding.Encode(Torlelix.Data.Managers.ChunkManager.GetChunkValues(popped));
+                ushort[] chunk = Bratevan.Compression.RunLengthEncoding.Encode(Torlelix.Data.Managers.ChunkManager.GetChunkValues(popped));
 
                 stream.Write(BitConverter.GetBytes(popped.X), 0, 4);
                 stream.Write(BitConverter.GetBytes(popped.Y), 0, 4);
                 stream.Write(BitConverter.GetBytes(popped.Z), 0, 4);
                 var result = new byte[chunk.Length * 2];
                 Buffer.BlockCopy(chunk, 0, result, 0, result.Length);
-                result = Torlelix.Data.Serialization.Compression.GZipCompression.Compress(result);
+                result = Bratevan.Compression.GZipCompression.Compress(result);
                 stream.Write(BitConverter.GetBytes(result.Length), 0, 4);
                 stream.Write(result, 0, result.Length);
             }

@@ -3,10 +3,7 @@
  * Epoch.Day to a fixed value or adds a parsed number to it, and tells the sender what happened. It
  * then sends Day and DayCount to every connection.
  */
-using BeardedManStudios.Forge.Networking;
-using BeardedManStudios.Forge.Networking.Frame;
-
-using Torlelix.BlitzBit;
+using BlitzBit;
 
 public static class Command
 {

@@ -2,11 +2,11 @@
 /// Static settings for the host address and its TCP and UDP ports, the generation seed, the version
 /// and the world path. They can be changed at runtime and start as null or zero.
 /// </summary>
-public static class Config
+namespace Config
 {
     #region Categories
 
-    public static class Runtime
+    namespace Runtime
     {
         #region Properties
 

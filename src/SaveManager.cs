@@ -74,6 +74,8 @@ public static class SaveManager
 
             Logging.Log("Loaded World Generation Seed: " + Config.Runtime.Values.GenerationSeed);
         }
+        else
+            File.WriteAllBytes(path, System.BitConverter.GetBytes(Config.Runtime.Values.GenerationSeed));
             
     }
 

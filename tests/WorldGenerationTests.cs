@@ -1,0 +1,152 @@
+using System;
+using System.IO;
+using System.Linq;
+using Torlelix.Data.Managers;
+using Torlelix.Data.Serialization;
+using Torlelix.Data.Storage.Containers;
+using Torlelix.Data.Storage.Structures;
+using Torlelix.ProceduralGeneration.Structures;
+using Xunit;
+
+/// <summary>
+/// World generation in-process: the noise, the layers of a column, seeds and heights, structure
+/// cells across chunks.
+/// </summary>
+[Collection("world")]
+public class WorldGenerationTests
+{
+    static readonly ushort[] Ground = { 1, 2, 5, 6, 28, 35, 36, 37, 38 };
+
+    public WorldGenerationTests()
+    {
+        if (BiomeIndex.biomeData.Count == 0)
+        {
+            BiomeIndex.InitializeBiomeData();
+            BiomeIndex.InitializeBiomes();
+        }
+        Serializer.savePath = Directory.CreateTempSubdirectory("area").FullName + "/";
+    }
+
+    static ChunkData Generate(int cx, int cy, int cz)
+    {
+        ChunkData chunk = new ChunkData(new ChunkLoc(cx, cy, cz));
+        TerrainGenerator.Generate(chunk);
+        return chunk;
+    }
+
+    /// <summary>
+    /// Highest ground cell of each column of chunk column (cx, cz) between y 32 and 159; drops the
+    /// tree cells waiting around it, so a later call starts clean.
+    /// </summary>
+    static int[] Heights(int seed, int cx, int cz)
+    {
+        int before = Config.Runtime.Values.GenerationSeed;
+        Config.Runtime.Values.GenerationSeed = seed;
+        int[] heights = new int[32 * 32];
+        try
+        {
+            for (int cy = 1; cy <= 4; cy++)
+            {
+                ChunkData chunk = Generate(cx, cy, cz);
+                for (int x = 0; x < 32; x++)
+                    for (int z = 0; z < 32; z++)
+                        for (int y = 0; y < 32; y++)
+                            if (Ground.Contains(chunk[x, y, z]))
+                                heights[x + 32 * z] = chunk.position.y + y;
+            }
+        }
+        finally
+        {
+            Config.Runtime.Values.GenerationSeed = before;
+            for (int x = cx - 1; x <= cx + 1; x++)
+                for (int y = 0; y <= 6; y++)
+                    for (int z = cz - 1; z <= cz + 1; z++)
+                        StructureCache.Take(new ChunkLoc(x, y, z));
+        }
+        return heights;
+    }
+
+    [Fact]
+    public void NoiseIsDeterministicAndInRange()
+    {
+        Random random = new Random(1);
+        float min = 1, max = -1;
+        for (int i = 0; i < 20000; i++)
+        {
+            float x = (float)(random.NextDouble() * 2000 - 1000);
+            float y = (float)(random.NextDouble() * 200 - 100);
+            float z = (float)(random.NextDouble() * 2000 - 1000);
+            float n = SimplexNoise.Noise.Generate(x, y, z);
+            Assert.Equal(n, SimplexNoise.Noise.Generate(x, y, z));
+            Assert.InRange(n, -1f, 1f);
+            min = Math.Min(min, n);
+            max = Math.Max(max, n);
+        }
+        Assert.True(min < -0.5f && max > 0.5f, min + " " + max);
+    }
+
+    [Fact]
+    public void ColumnHasBedrockStoneAndNetherBelow()
+    {
+        ChunkData deep = Generate(0, -1, 0);
+        Assert.Equal(26, deep[0, 0, 0]);
+
+        //-- y -29 to -1: stone, ores or caves
+        for (int y = 3; y < 32; y++)
+            Assert.Contains(deep[0, y, 0], new ushort[] { 0, 6, 35, 36, 37, 38 });
+        Assert.True(deep.values.Count(v => v == 6) > deep.values.Length / 2);
+
+        ChunkData nether = Generate(0, -3, 0);
+        Assert.Contains((ushort)23, nether.values);
+        Assert.DoesNotContain((ushort)6, nether.values);
+    }
+
+    [Fact]
+    public void SeedDecidesHeights()
+    {
+        int[] first = Heights(0, 3000, -3000);
+        int[] again = Heights(0, 3000, -3000);
+        int[] other = Heights(987654, 3000, -3000);
+
+        Assert.Equal(first, again);
+        Assert.NotEqual(first, other);
+        Assert.All(first, h => Assert.InRange(h, 33, 159));
+    }
+
+    [Fact]
+    public void StructureCellsLandBeforeAndAfterGeneration()
+    {
+        //-- chunk not generated yet: the cell waits for it
+        Assert.False(ChunkManager.IsGenerated(new ChunkLoc(-3100, 2, 3100)));
+        StructureCache.Add(-3100 * 32 + 5, 70, 3100 * 32 + 7, 27);
+        Assert.Equal(27, ChunkManager.GetWorldValue(-3100 * 32 + 5, 70, 3100 * 32 + 7, true));
+
+        //-- chunk generated: the cell is set at once, later ones win
+        StructureCache.Add(-3100 * 32 + 6, 71, 3100 * 32 + 7, 17);
+        StructureCache.Add(-3100 * 32 + 6, 71, 3100 * 32 + 7, 11);
+        Assert.Equal(11, ChunkManager.GetWorldValue(-3100 * 32 + 6, 71, 3100 * 32 + 7, false));
+    }
+
+    [Fact]
+    public void WorldKeepsItsSeed()
+    {
+        string worldPath = Config.Runtime.Values.WorldPath;
+        int seed = Config.Runtime.Values.GenerationSeed;
+        try
+        {
+            Config.Runtime.Values.WorldPath = Directory.CreateTempSubdirectory("world").FullName;
+            Config.Runtime.Values.GenerationSeed = 4242;
+            SaveManager.LoadSeed();
+            Assert.Equal(BitConverter.GetBytes(4242), File.ReadAllBytes(Config.Runtime.Values.WorldPath + "/seed"));
+
+            Config.Runtime.Values.GenerationSeed = 7;
+            SaveManager.LoadSeed();
+            Assert.Equal(4242, Config.Runtime.Values.GenerationSeed);
+        }
+        finally
+        {
+            Config.Runtime.Values.WorldPath = worldPath;
+            Config.Runtime.Values.GenerationSeed = seed;
+        }
+    }
+}
