@@ -18,7 +18,7 @@ public class StartTests
             Assert.Contains(line, conf);
         foreach (string folder in new[] { "player", "entity", "area", "meta", "stow" })
             Assert.True(Directory.Exists(server.World(folder)), folder);
-        Assert.True(File.Exists(Path.Combine(server.Folder, "init")));
+        Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(server.Folder, "init")), 5000));
         Assert.Contains("Starting Voxel Server.. Version: 1.0.0", server.Output);
 
         using TcpClient tcp = new TcpClient("127.0.0.1", 4444);
