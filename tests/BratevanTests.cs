@@ -74,7 +74,8 @@ public class BratevanTests
 
         int calls = 0;
         Bratevan.Net.Image.Download("http://127.0.0.1:" + port + "/missing.png", data => calls++);
-        Thread.Sleep(1000);
+        Assert.True(SpinWait.SpinUntil(() => Bratevan.Net.Image.onCompleteMethods.Count == 0, 10000));
+        Thread.Sleep(200);
         Assert.Equal(0, calls);
 
         ManualResetEventSlim done = new ManualResetEventSlim();

@@ -13,11 +13,6 @@ public class ChunkManagerTests
 {
     public ChunkManagerTests()
     {
-        if (BiomeIndex.biomeData.Count == 0)
-        {
-            BiomeIndex.InitializeBiomeData();
-            BiomeIndex.InitializeBiomes();
-        }
         Serializer.savePath = Directory.CreateTempSubdirectory("area").FullName + "/";
     }
 

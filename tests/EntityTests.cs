@@ -52,8 +52,8 @@ public class EntityTests
         using ServerProcess server = new ServerProcess().Start();
         ulong id;
         using (TestClient anna = server.Login("anna"))
-        using (TestClient ben = server.Login("ben"))
         {
+            TestClient ben = server.Login("ben");
             anna.Send(15, 3, 4f, 0f, 0f, new byte[0]);
             id = Spawned(anna, 3);
             Spawned(ben, 3);
@@ -75,6 +75,15 @@ public class EntityTests
             anna.Send(10, "anna", 500f, 0f, 0f);
             Assert.Equal((id, "anna"), Controller(anna));
             Assert.Equal((id, ""), Controller(anna));
+
+            // Back in range, then gone: a returning player is sent the entity again.
+            ben.Send(10, "ben", 10f, 0f, 0f);
+            Assert.Equal(id, Spawned(ben, 3));
+            ben.Dispose();
+            anna.Receive(2);
+            using TestClient back = server.Login("ben");
+            back.Send(10, "ben", 10f, 0f, 0f);
+            Assert.Equal(id, Spawned(back, 3));
         }
         server.Stop();
         server.Start();

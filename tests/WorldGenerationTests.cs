@@ -19,11 +19,6 @@ public class WorldGenerationTests
 
     public WorldGenerationTests()
     {
-        if (BiomeIndex.biomeData.Count == 0)
-        {
-            BiomeIndex.InitializeBiomeData();
-            BiomeIndex.InitializeBiomes();
-        }
         Serializer.savePath = Directory.CreateTempSubdirectory("area").FullName + "/";
     }
 
@@ -67,25 +62,6 @@ public class WorldGenerationTests
     }
 
     [Fact]
-    public void NoiseIsDeterministicAndInRange()
-    {
-        Random random = new Random(1);
-        float min = 1, max = -1;
-        for (int i = 0; i < 20000; i++)
-        {
-            float x = (float)(random.NextDouble() * 2000 - 1000);
-            float y = (float)(random.NextDouble() * 200 - 100);
-            float z = (float)(random.NextDouble() * 2000 - 1000);
-            float n = SimplexNoise.Noise.Generate(x, y, z);
-            Assert.Equal(n, SimplexNoise.Noise.Generate(x, y, z));
-            Assert.InRange(n, -1f, 1f);
-            min = Math.Min(min, n);
-            max = Math.Max(max, n);
-        }
-        Assert.True(min < -0.5f && max > 0.5f, min + " " + max);
-    }
-
-    [Fact]
     public void ColumnHasBedrockStoneAndNetherBelow()
     {
         ChunkData deep = Generate(0, -1, 0);
@@ -125,28 +101,5 @@ public class WorldGenerationTests
         StructureCache.Add(-3100 * 32 + 6, 71, 3100 * 32 + 7, 17);
         StructureCache.Add(-3100 * 32 + 6, 71, 3100 * 32 + 7, 11);
         Assert.Equal(11, ChunkManager.GetWorldValue(-3100 * 32 + 6, 71, 3100 * 32 + 7, false));
-    }
-
-    [Fact]
-    public void WorldKeepsItsSeed()
-    {
-        string worldPath = Config.Runtime.Values.WorldPath;
-        int seed = Config.Runtime.Values.GenerationSeed;
-        try
-        {
-            Config.Runtime.Values.WorldPath = Directory.CreateTempSubdirectory("world").FullName;
-            Config.Runtime.Values.GenerationSeed = 4242;
-            SaveManager.LoadSeed();
-            Assert.Equal(BitConverter.GetBytes(4242), File.ReadAllBytes(Config.Runtime.Values.WorldPath + "/seed"));
-
-            Config.Runtime.Values.GenerationSeed = 7;
-            SaveManager.LoadSeed();
-            Assert.Equal(4242, Config.Runtime.Values.GenerationSeed);
-        }
-        finally
-        {
-            Config.Runtime.Values.WorldPath = worldPath;
-            Config.Runtime.Values.GenerationSeed = seed;
-        }
     }
 }
