@@ -233,13 +233,22 @@ public static class ConnectionHandling
     {
         //-- log
 
-        Logging.Log("Chunk-Client: " + client.Client.RemoteEndPoint.ToString());
+        string endpoint = client.Client.RemoteEndPoint.ToString();
+        Logging.Log("Chunk-Client: " + endpoint);
 
         //-- launch on new thread
 
         new Thread(() =>
         {
-            ChunkServer.HandleChunkClient(client);
+            try
+            {
+                ChunkServer.HandleChunkClient(client);
+            }
+            catch
+            {
+                Logging.Log("Chunk-Client: " + endpoint + ", connection lost!");
+                client.Close();
+            }
         }).Start();
     }
 

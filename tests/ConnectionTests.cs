@@ -20,9 +20,13 @@ public class ConnectionTests
     public void PingReportsPlayersAndTheIconUnlessTooLarge()
     {
         using ServerProcess server = new ServerProcess().Start();
+        BufferBuilder reply = Ping(server);
+        Assert.Equal(0, reply.GetInt32());
+        Assert.Empty(reply.GetByteArray());
+
         using TestClient player = server.Login("pinger");
         File.WriteAllBytes(Path.Combine(server.Folder, "server-icon.png"), new byte[] { 137, 80, 78, 71 });
-        BufferBuilder reply = Ping(server);
+        reply = Ping(server);
         Assert.Equal(1, reply.GetInt32());
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, reply.GetByteArray());
 

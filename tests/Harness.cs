@@ -129,6 +129,10 @@ public sealed class TestClient : IDisposable
         }
         client.Stream.WriteByte(1);
         new Thread(client.ReadFrames) { IsBackground = true }.Start();
+        // The join message (28) comes once the server has added and inserted the player.
+        lock (client.frames)
+            while (!client.frames.Exists(f => f.id == 28))
+                Assert.True(Monitor.Wait(client.frames, 10000), "not inserted");
         return client;
     }
 

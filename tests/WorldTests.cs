@@ -66,6 +66,15 @@ public class WorldTests
         (x, y, z, ushort[] ground) = ReadChunk(stream);
         Assert.Equal((0, -1, 0), (x, y, z));
         Assert.Equal(26, At(ground, 0, 0, 0));
+
+        // A stream closed while chunks are still being sent ends alone; the server goes on.
+        for (int i = 0; i < 20; i++)
+            anna.Send(5, i, 1, 0);
+        stream.Tcp.Client.LingerState = new System.Net.Sockets.LingerOption(true, 0);
+        stream.Dispose();
+        server.WaitForLine("connection lost!");
+        anna.Send(27, "still here");
+        anna.ReceiveChat("still here");
     }
 
     [Fact]
