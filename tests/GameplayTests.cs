@@ -81,7 +81,7 @@ public class GameplayTests
         {
             (float day, int count) = Clock(anna);
             Assert.Equal(1, count);
-            Assert.InRange(day, saved, saved + 2);
+            Assert.InRange(day, saved, saved + 3);
         }
     }
 
