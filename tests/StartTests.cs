@@ -40,11 +40,11 @@ public class StartTests
     {
         using ServerProcess server = new ServerProcess(writeConf: false);
         File.WriteAllText(Path.Combine(server.Folder, "server.conf"),
-            "#comment\nHOST_ADDRESS=127.0.0.1\nHOST_TCP_PORT=" + server.TcpPort + "\nWORLD_NAME=custom\nGENERATION_SEED=5");
+            "#comment\nHOST_TCP_PORT=" + server.TcpPort + "\nHOST_UDP_PORT=" + server.UdpPort + "\nWORLD_NAME=custom\nGENERATION_SEED=5");
         server.Start();
 
         string conf = File.ReadAllText(Path.Combine(server.Folder, "server.conf"));
-        Assert.Contains("HOST_UDP_PORT=5555", conf);
+        Assert.Contains("HOST_ADDRESS=0.0.0.0", conf);
         Assert.Contains("WORLD_NAME=custom", conf);
         Assert.True(Directory.Exists(Path.Combine(server.Folder, "custom", "area")));
         using (TestClient client = server.Login("conf"))
