@@ -85,6 +85,14 @@ public class GameplayTests
         }
     }
 
+    /// <summary>A chest (25) or furnace (29) opened at x, y, z: its stored data.</summary>
+    static byte[] Opened(TestClient client, int id, int x, int y, int z)
+    {
+        BlitPacket opened = client.Receive(id);
+        Assert.Equal(new[] { x, y, z }, new[] { opened.GetInt32(), opened.GetInt32(), opened.GetInt32() });
+        return opened.GetByteArray();
+    }
+
     [Fact]
     public void ChestsLockForTheOpenerAndSaveFromTheHolderOnly()
     {
@@ -92,9 +100,7 @@ public class GameplayTests
         using TestClient anna = server.Login("anna");
         using TestClient ben = server.Login("ben");
         anna.Send(24, 1, 2, 3);
-        BlitPacket opened = anna.Receive(25);
-        Assert.Equal(new[] { 1, 2, 3 }, new[] { opened.GetInt32(), opened.GetInt32(), opened.GetInt32() });
-        Assert.Empty(opened.GetByteArray());
+        Assert.Empty(Opened(anna, 25, 1, 2, 3));
 
         ben.Send(24, 1, 2, 3);
         Assert.Null(ben.TryReceive(25, 500));
@@ -105,9 +111,7 @@ public class GameplayTests
         Assert.Equal(new byte[] { 9, 9 }, File.ReadAllBytes(server.World("stow/1o2o3")));
 
         ben.Send(24, 1, 2, 3);
-        opened = ben.Receive(25);
-        opened.GetInt32(); opened.GetInt32(); opened.GetInt32();
-        Assert.Equal(new byte[] { 9, 9 }, opened.GetByteArray());
+        Assert.Equal(new byte[] { 9, 9 }, Opened(ben, 25, 1, 2, 3));
     }
 
     static ushort FurnaceBlock(TestClient client)
@@ -124,9 +128,7 @@ public class GameplayTests
         using TestClient anna = server.Login("anna");
         using TestClient ben = server.Login("ben");
         anna.Send(30, 5, 70, 5);
-        BlitPacket opened = anna.Receive(29);
-        Assert.Equal(new[] { 5, 70, 5 }, new[] { opened.GetInt32(), opened.GetInt32(), opened.GetInt32() });
-        Assert.Empty(opened.GetByteArray());
+        Assert.Empty(Opened(anna, 29, 5, 70, 5));
         Assert.Equal(9, FurnaceBlock(anna));
         Assert.Equal(9, FurnaceBlock(ben));
 
@@ -138,9 +140,7 @@ public class GameplayTests
         Assert.Equal(lit, File.ReadAllBytes(server.World("meta/F5o70o5")));
 
         ben.Send(30, 5, 70, 5);
-        opened = ben.Receive(29);
-        opened.GetInt32(); opened.GetInt32(); opened.GetInt32();
-        Assert.Equal(lit, opened.GetByteArray());
+        Assert.Equal(lit, Opened(ben, 29, 5, 70, 5));
         Assert.Equal(10, FurnaceBlock(ben));
     }
 

@@ -201,10 +201,8 @@ public sealed class TestClient : IDisposable
                 lock (frames) { frames.Add((id, data)); Monitor.PulseAll(frames); }
             }
         }
-        catch (Exception) { lock (frames) { Closed = true; Monitor.PulseAll(frames); } }
+        catch (Exception) { }
     }
-
-    public bool Closed;
 
     /// <summary>Waits for the next frame with this packet id and takes it; null after the timeout.</summary>
     public BlitPacket TryReceive(int id, int timeoutMs = 10000)
