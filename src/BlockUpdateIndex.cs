@@ -106,7 +106,7 @@ public static class BlockUpdateIndex
             foreach (var file in files)
             {
                 string f = file.Replace('\\', '/');
-                f = file.Split('/')[file.Split('/').Length - 1].Split('.')[0];
+                f = Path.GetFileNameWithoutExtension(f);
                 index.Add(f, (List<GridCell>)Bratevan.Serialization.Deserialize(File.ReadAllBytes(file)));
             }
             __changes = false;

@@ -93,6 +93,10 @@ public static class ConnectionHandling
             //-- log
 
             Logging.Log("Ping from: " + endpoint + ", failed to respond!");
+
+            //-- drop
+
+            client.Close();
         }
     }
 
@@ -226,6 +230,10 @@ public static class ConnectionHandling
             //-- log
 
             Logging.Log("Standard-Client: " + endpoint + ", failed to initialize!");
+
+            //-- drop
+
+            client.Close();
         }
     }
 

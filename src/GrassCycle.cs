@@ -40,7 +40,7 @@ public static class GrassCycle
 
     public static void Run()
     {
-        for (int i = 0; i < BlockUpdateIndex.IndexCount("dirt-to-grass"); i++)
+        for (int i = 0, count = BlockUpdateIndex.IndexCount("dirt-to-grass"); i < count; i++)
         {
             GridCell c = BlockUpdateIndex.PopIndex("dirt-to-grass");
             if (Argosy.Get(BlockUpdateFunctions.Get(c.x, (c.y + 1), c.z)).Solid) { continue; }
@@ -63,7 +63,7 @@ public static class GrassCycle
                 BlockUpdateIndex.AppIndex("dirt-to-grass", c);
             }
         }
-        for (int i = 0; i < BlockUpdateIndex.IndexCount("grass-to-dirt"); i++)
+        for (int i = 0, count = BlockUpdateIndex.IndexCount("grass-to-dirt"); i < count; i++)
         {
             GridCell c = BlockUpdateIndex.PopIndex("grass-to-dirt");
             if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 2)

@@ -55,8 +55,8 @@ public static class NetherTerrain
 
                     //-- perlin caves
 
-                    if (SimplexNoise.Noise.Generate(wx * 0.024f, (wy + y) * 0.03f, wz * 0.024f) > 0.32f &&
-                       SimplexNoise.Noise.Generate(wx * (0.024f * 2), (wy + y) * (0.03f * 2), wz * (0.024f * 2)) > 0.32f)
+                    if (SimplexNoise.Noise.Generate(wx * 0.024f, wy * 0.03f, wz * 0.024f) > 0.32f &&
+                       SimplexNoise.Noise.Generate(wx * (0.024f * 2), wy * (0.03f * 2), wz * (0.024f * 2)) > 0.32f)
                         chunk[x, y, z] = 0;
 
                     //-- fill floor

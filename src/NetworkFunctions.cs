@@ -13,13 +13,13 @@ public static class NetworkFunctions
     public static byte[] Recv(NetworkStream stream)
     {
         byte[] length = new byte[2];
-        stream.Read(length, 0, 2);
+        stream.ReadExactly(length, 0, 2);
         int l = BitConverter.ToUInt16(length, 0);
         byte[] buff = new byte[1];
         List<byte> results = new List<byte>();
         for (int i = 0; i < l; i++)
         {
-            stream.Read(buff, 0, 1);
+            stream.ReadExactly(buff, 0, 1);
             results.Add(buff[0]);
         }
         return results.ToArray();
@@ -33,7 +33,7 @@ public static class NetworkFunctions
     public static byte RecvOne(NetworkStream stream)
     {
         byte[] buff = new byte[1];
-        stream.Read(buff, 0, 1);
+        stream.ReadExactly(buff, 0, 1);
         return buff[0];
     }
 }

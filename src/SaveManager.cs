@@ -163,6 +163,10 @@ public static class SaveManager
 
             Dictionary<ulong, Entity> data = EntityManager.GetEntityData();
 
+            //-- write beside the old save, which stays until the new one is complete
+
+            File.WriteAllBytes(Config.Runtime.Values.WorldPath + "/entity.dat.tmp", GenerateEntitySave());
+
             //-- remove
 
             if (File.Exists(Config.Runtime.Values.WorldPath + "/entity.dat"))
@@ -170,14 +174,17 @@ public static class SaveManager
 
             //-- save
 
-            File.WriteAllBytes(Config.Runtime.Values.WorldPath + "/entity.dat", GenerateEntitySave());
+            File.Move(Config.Runtime.Values.WorldPath + "/entity.dat.tmp", Config.Runtime.Values.WorldPath + "/entity.dat");
 
             //-- log
 
             if (log)
                 Logging.Log("Saved Entites: " + data.Count);
         }
-        catch { }
+        catch (System.Exception e)
+        {
+            Logging.Log("Failed to save entities: " + e.Message);
+        }
     }
 
     static void LoadEntities(bool log)

@@ -24,7 +24,7 @@ public class StandardMountainBiome_Mountain : StandardMountainBiome
 {
     public override int GetHeight(int wx, int wz)
     {
-        if(Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 60) > 96)
+        if(Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 70) > 96)
         {
             float i = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
             if (i < 0)

@@ -84,7 +84,7 @@ public class HugeMountainBiome : BiomeData
             int wy = chunk.position.y + y;
             if (wy >= -29)
             {
-                if (!EnableCaves || SimplexNoise.Noise.Generate(wx * 0.024f, (wy + y) * 0.03f, wz * 0.024f) <= 0.32f || SimplexNoise.Noise.Generate(wx * 0.068f, (wy + y) * 0.08f, wz * 0.048f) <= 0.32f)
+                if (!EnableCaves || SimplexNoise.Noise.Generate(wx * 0.024f, wy * 0.03f, wz * 0.024f) <= 0.32f || SimplexNoise.Noise.Generate(wx * 0.068f, wy * 0.08f, wz * 0.048f) <= 0.32f)
                 {
                     if (wy < height - 3)
                     {
@@ -393,7 +393,7 @@ public class StandardMountainBiome : BiomeData
             int wy = chunk.position.y + y;
             if (wy >= -29)
             {
-                if (!EnableCaves || SimplexNoise.Noise.Generate(wx * 0.024f, (wy + y) * 0.03f, wz * 0.024f) <= 0.32f || SimplexNoise.Noise.Generate(wx * 0.048f, (wy + y) * 0.06f, wz * 0.048f) <= 0.32f)
+                if (!EnableCaves || SimplexNoise.Noise.Generate(wx * 0.024f, wy * 0.03f, wz * 0.024f) <= 0.32f || SimplexNoise.Noise.Generate(wx * 0.048f, wy * 0.06f, wz * 0.048f) <= 0.32f)
                 {
                     if (wy < height - 3)
                     {

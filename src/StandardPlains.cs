@@ -48,7 +48,7 @@ public class StandardPlainsBiome : BiomeData
             {
                 chunk[x, y, z] = TerrainFunctions.GenStoneLayer(wX, wY, wZ);
             }          
-            else if(EnableCaves && Noise.Generate(wX * 0.024f, (wY + y) * 0.03f, wZ * 0.024f) > 0.32f && Noise.Generate(wX * 0.048f, (wY + y) * 0.06f, wZ * 0.048f) > 0.32f)
+            else if(EnableCaves && Noise.Generate(wX * 0.024f, wY * 0.03f, wZ * 0.024f) > 0.32f && Noise.Generate(wX * 0.048f, wY * 0.06f, wZ * 0.048f) > 0.32f)
             {
                 continue;
             }

@@ -63,7 +63,7 @@ public class StoneMountainBiome : BiomeData
             {
                 chunk[x, y, z] = TerrainFunctions.GenStoneLayer(wX, wY, wZ);
             }
-            else if (EnableCaves && Noise.Generate(wX * 0.024f, (wY + y) * 0.03f, wZ * 0.024f) > 0.32f && Noise.Generate(wX * 0.048f, (wY + y) * 0.08f, wZ * 0.048f) > 0.32f)
+            else if (EnableCaves && Noise.Generate(wX * 0.024f, wY * 0.03f, wZ * 0.024f) > 0.32f && Noise.Generate(wX * 0.048f, wY * 0.08f, wZ * 0.048f) > 0.32f)
             {
                 continue;
             }
@@ -152,7 +152,7 @@ public class StoneMountainBiome_Mountain : StoneMountainBiome
 {
     public override int GetHeight(int wx, int wz)
     {
-        if (Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 60) > 96)
+        if (Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 70) > 96)
         {
             float i = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
             if (i < 0)

@@ -19,7 +19,7 @@ public static class WaterCycle
     public static void Run()
     {
         if (capulator++ > 8) { capulator = 0; } else { return; }
-        for (int i = 0; i < BlockUpdateIndex.IndexCount("water-flow"); i++)
+        for (int i = 0, count = BlockUpdateIndex.IndexCount("water-flow"); i < count; i++)
         {
             GridCell c = BlockUpdateIndex.PopIndex("water-flow");
             if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 3)

@@ -28,7 +28,7 @@ public class OasisDesertBiome : BiomeData
             {
                 if(EnableCaves)
                 {
-                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) (wy + y) * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)(wy + y) * 0.06f, (float) wz * 0.048f);
+                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) wy * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)wy * 0.06f, (float) wz * 0.048f);
                     if (a > 0.32f && b > 0.32f) continue;
                 }
                 if(wy < height - 6)
@@ -138,7 +138,7 @@ public class StandardDesertBiome : BiomeData
             {
                 if(EnableCaves)
                 {
-                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) (wy + y) * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)(wy + y) * 0.06f, (float) wz * 0.048f);
+                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) wy * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)wy * 0.06f, (float) wz * 0.048f);
                     if (a > 0.32f && b > 0.32f) continue;
                 }
                 if(wy < height - 6)
@@ -248,7 +248,7 @@ public class SwampDesertBiome : BiomeData
             {
                 if(EnableCaves)
                 {
-                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) (wy + y) * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)(wy + y) * 0.06f, (float) wz * 0.048f);
+                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) wy * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)wy * 0.06f, (float) wz * 0.048f);
                     if (a > 0.32f && b > 0.32f) continue;
                 }
                 if(wy < height - 6)

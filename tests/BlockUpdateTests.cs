@@ -36,6 +36,27 @@ public class GrassCycleTests
         BlockUpdateCore.Scan(401, 301, 400, 6);
         Assert.True(TicksUntil(() => ChunkManager.GetWorldValue(401, 300, 400, true) == 1));
     }
+
+    [Fact]
+    public void OneRunTakesEveryQueuedCellOnce()
+    {
+        //-- dirt and water checks whose cells were covered or dried up after the scan: all dropped in one run (water runs every tenth call)
+        int grass = BlockUpdateIndex.IndexCount("dirt-to-grass"), water = BlockUpdateIndex.IndexCount("water-flow");
+        for (int x = 420; x < 440; x++)
+        {
+            ChunkManager.SetWorldValue(x, 300, 400, 1);
+            ChunkManager.SetWorldValue(x, 310, 400, 3);
+            BlockUpdateCore.Scan(x, 301, 400, 0);
+            BlockUpdateCore.Scan(x, 310, 400, 3);
+            ChunkManager.SetWorldValue(x, 301, 400, 6);
+            ChunkManager.SetWorldValue(x, 310, 400, 6);
+        }
+        GrassCycle.Run();
+        for (int tick = 0; tick < 10; tick++)
+            WaterCycle.Run();
+        Assert.Equal(grass, BlockUpdateIndex.IndexCount("dirt-to-grass"));
+        Assert.Equal(water, BlockUpdateIndex.IndexCount("water-flow"));
+    }
 }
 
 /// <summary>The water cycle and the update index on the started server.</summary>

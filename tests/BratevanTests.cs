@@ -19,6 +19,10 @@ public class BratevanTests
         ushort[] encoded = RunLengthEncoding.Encode(values);
         Assert.Equal(new ushort[] { 5, 3, 7, 1, 0, 2 }, encoded);
         Assert.Equal(values, RunLengthEncoding.Decode(encoded));
+
+        //-- a run longer than a ushort tally
+        ushort[] run = new ushort[70000];
+        Assert.Equal(run, RunLengthEncoding.Decode(RunLengthEncoding.Encode(run)));
     }
 
     [Fact]
@@ -64,10 +68,10 @@ public class BratevanTests
             {
                 HttpListenerContext context;
                 try { context = http.GetContext(); } catch { return; }
-                if (context.Request.Url.AbsolutePath == "/icon.png")
-                    context.Response.OutputStream.Write(new byte[] { 137, 80, 78, 71 });
-                else
+                if (context.Request.Url.AbsolutePath == "/missing.png")
                     context.Response.StatusCode = 404;
+                else
+                    context.Response.OutputStream.Write(Encoding.ASCII.GetBytes(context.Request.Url.AbsolutePath));
                 context.Response.Close();
             }
         }) { IsBackground = true }.Start();
@@ -78,10 +82,13 @@ public class BratevanTests
         Thread.Sleep(200);
         Assert.Equal(0, calls);
 
-        ManualResetEventSlim done = new ManualResetEventSlim();
-        byte[] result = null;
-        Bratevan.Net.Image.Download("http://127.0.0.1:" + port + "/icon.png", data => { result = data; done.Set(); });
+        //-- two downloads at once, each callback with its own image
+        CountdownEvent done = new CountdownEvent(2);
+        byte[] first = null, second = null;
+        Bratevan.Net.Image.Download("http://127.0.0.1:" + port + "/first.png", data => { first = data; done.Signal(); });
+        Bratevan.Net.Image.Download("http://127.0.0.1:" + port + "/second.png", data => { second = data; done.Signal(); });
         Assert.True(done.Wait(10000));
-        Assert.Equal(new byte[] { 137, 80, 78, 71 }, result);
+        Assert.Equal("/first.png", Encoding.ASCII.GetString(first));
+        Assert.Equal("/second.png", Encoding.ASCII.GetString(second));
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net.Sockets;
 using System.Threading;
 using BlitzBit;
 using BufferSharp;
@@ -35,6 +36,15 @@ public class ConnectionTests
         Assert.Equal(1, reply.GetInt32());
         Assert.Empty(reply.GetByteArray());
         server.WaitForLine("is too large");
+
+        //-- a pinger that leaves without its confirmation byte is dropped
+        using (TestClient gone = new TestClient(server.TcpPort, 0))
+        {
+            gone.RecvRaw();
+            gone.Tcp.Client.Shutdown(SocketShutdown.Send);
+            Assert.Equal(-1, gone.Stream.ReadByte());
+        }
+        server.WaitForLine("failed to respond");
     }
 
     static BlitPacket Refused(ServerProcess server, string name, string version)
@@ -69,6 +79,16 @@ public class ConnectionTests
         anna.ReceiveChat("<color=yellow>ben joined the game</color>");
         ben.ReceiveChat("<color=yellow>ben joined the game</color>");
         Assert.NotEqual(anna.ClientId, ben.ClientId);
+
+        //-- the two length bytes of a raw message in two pieces
+        using TestClient split = new TestClient(server.TcpPort, 1);
+        split.Tcp.NoDelay = true;
+        byte[] request = TestClient.Packet("carl", "hashA", "1.0.0").ToArray();
+        split.Stream.WriteByte((byte)request.Length);
+        Thread.Sleep(200);
+        split.Stream.WriteByte((byte)(request.Length >> 8));
+        split.Stream.Write(request);
+        Assert.Equal(0, new BlitPacket(split.RecvRaw()).GetInt32());
     }
 
     [Fact]

@@ -89,6 +89,49 @@ public class WorldGenerationTests
         Assert.All(first, h => Assert.InRange(h, 33, 159));
     }
 
+    /// <summary>A chunk whose origin is y0 blocks up, filled by fill; scattered nether blocks (34) read as air.</summary>
+    static ushort[] Filled(int y0, Action<ChunkData> fill)
+    {
+        ChunkData chunk = new ChunkData(new ChunkLoc(40, 0, 40));
+        chunk.position.y = y0;
+        fill(chunk);
+        return chunk.values.Select(v => v == 34 ? (ushort)0 : v).ToArray();
+    }
+
+    [Fact]
+    public void CavesLineUpWhereChunksOverlap()
+    {
+        //-- the same world cells filled from chunks 16 blocks apart come out the same
+        Action<ChunkData> nether = NetherTerrain.FillCell;
+        var fills = typeof(BiomeData).Assembly.GetTypes()
+            .Where(t => !t.IsAbstract && t.IsSubclassOf(typeof(BiomeData)))
+            .Select(t => (Activator.CreateInstance(t) as BiomeData))
+            .Select(b => (b.Name, (Action<ChunkData>)(c => { for (int x = 0; x < 32; x++) for (int z = 0; z < 32; z++) b.FillStack(c, x, z, 200); })))
+            .Append(("nether", nether));
+        foreach ((string name, Action<ChunkData> fill) in fills)
+        {
+            int y0 = name == "nether" ? -96 : 0;
+            ushort[] low = Filled(y0, fill), high = Filled(y0 + 16, fill);
+            for (int i = 0; i < low.Length; i++)
+                if ((i / 32) % 32 >= 16)
+                    Assert.True(low[i] == high[i - 16 * 32], name);
+        }
+    }
+
+    [Fact]
+    public void MountainBiomesRaisePeaks()
+    {
+        //-- only the peak branch goes above the flat fallback
+        foreach (BiomeData mountain in new BiomeData[] { new StandardMountainBiome_Mountain(), new StoneMountainBiome_Mountain() })
+        {
+            int highest = 0;
+            for (int x = 0; x < 400; x += 4)
+                for (int z = 0; z < 400; z += 4)
+                    highest = Math.Max(highest, mountain.GetHeight(x, z));
+            Assert.True(highest > 86, mountain.Name + ": " + highest);
+        }
+    }
+
     [Fact]
     public void StructureCellsLandBeforeAndAfterGeneration()
     {

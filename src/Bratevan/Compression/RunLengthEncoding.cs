@@ -23,8 +23,8 @@ namespace Bratevan.Compression
 
             for (int i = 1; i < data.Length; i++)
             {
-                //If currently tallying value matches next input value, increase tally
-                if (data[i] == current)
+                //If currently tallying value matches next input value and the tally has room, increase tally
+                if (data[i] == current && tally < ushort.MaxValue)
                 {
                     tally++;
                 }

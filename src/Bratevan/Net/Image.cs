@@ -7,18 +7,17 @@ namespace Bratevan.Net
     public static class Image
     {
         public static Queue<Action<byte[]>> onCompleteMethods = new();
-        private static WebClient webClient = new();
 
         /// <summary>
         /// Download an image asynchronously and then call the onCompleteMethod-Action when done.
         /// </summary>
         public static void Download(string url, Action<byte[]> onCompleteMethod)
         {
-            //Queue up new methods as they get requested for whenever it's time.
-            onCompleteMethods.Enqueue(onCompleteMethod);
-            webClient.DownloadDataCompleted -= OnDownloadFinish;
+            //Queue up new methods as they get requested; each download has its own client, as a client takes one at a time.
+            lock (onCompleteMethods) onCompleteMethods.Enqueue(onCompleteMethod);
+            WebClient webClient = new();
             webClient.DownloadDataCompleted += OnDownloadFinish;
-            webClient.DownloadDataAsync(new(url));
+            webClient.DownloadDataAsync(new(url), onCompleteMethod);
         }
 
         /// <summary>
@@ -28,8 +27,10 @@ namespace Bratevan.Net
         /// <param name="e"></param>
         private static void OnDownloadFinish(object sender, DownloadDataCompletedEventArgs e)
         {
-            //Grab the next item on que.
-            var action = onCompleteMethods.Dequeue();
+            //Take one item off the que; the callback is the one this download was started with.
+            lock (onCompleteMethods) onCompleteMethods.Dequeue();
+            var action = (Action<byte[]>)e.UserState;
+            ((WebClient)sender).Dispose();
 
             //Skip the callback if an error was encountered.
             if (e.Error != null)
