@@ -4,7 +4,7 @@
  */
 public class Air : BlockData
 {
-    public override ushort Id { get { return 0; } }
+    public override ushort Id { get { return BlockId.Air; } }
     public override string Name { get { return "Air Block"; } }
     public override BlockType Type { get { return BlockType.Other; } }
     public override SoundType Sound { get { return SoundType.None; } }

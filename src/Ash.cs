@@ -14,7 +14,7 @@ using Torlelix.Lighting;
 
 public class Ash : BlockData
 {
-    public override ushort Id { get { return 19; } }
+    public override ushort Id { get { return BlockId.Ash; } }
     public override string Name { get { return "Ash Block"; } }
     public override BlockType Type { get { return BlockType.Soil; } }
     /// <summary>

@@ -15,7 +15,7 @@ using Torlelix.Lighting;
 
 public class Bedrock : BlockData
 {
-    public override ushort Id { get { return 26; } }
+    public override ushort Id { get { return BlockId.Bedrock; } }
     public override string Name { get { return "Bedrock Block"; } }
     public override BlockType Type { get { return BlockType.Stone; } }
     public override SoundType Sound { get { return SoundType.Stone; } }

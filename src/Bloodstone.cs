@@ -15,7 +15,7 @@ using Torlelix.Lighting;
 
 public class Bloodstone : BlockData
 {
-    public override ushort Id { get { return 23; } }
+    public override ushort Id { get { return BlockId.Bloodstone; } }
     public override string Name { get { return "Bloodstone Block"; } }
     public override BlockType Type { get { return BlockType.Stone; } }
     public override SoundType Sound { get { return SoundType.Stone; } }

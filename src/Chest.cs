@@ -15,7 +15,7 @@ using Torlelix.Lighting;
 
 public class Chest : BlockData
 {
-    public override ushort Id { get { return 7; } }
+    public override ushort Id { get { return BlockId.Chest; } }
     public override string Name { get { return "Chest Block"; } }
     public override BlockType Type { get { return BlockType.Wood; } }
     public override SoundType Sound { get { return SoundType.Wood; } }

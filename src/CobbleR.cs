@@ -11,7 +11,7 @@ public class CobbleR : BlockData
 {
     public override ushort Id {
         get {
-            return 44;
+            return BlockId.CobbleR;
         }
     }
     public override string Name {

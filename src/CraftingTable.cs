@@ -14,7 +14,7 @@ using Torlelix.Lighting;
 
 public class CraftingTable : BlockData
 {
-    public override ushort Id { get { return 8; } }
+    public override ushort Id { get { return BlockId.CraftingTable; } }
     public override string Name { get { return "CraftingTable Block"; } }
     public override BlockType Type { get { return BlockType.Wood; } }
     public override SoundType Sound { get { return SoundType.Wood; } }

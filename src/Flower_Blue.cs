@@ -15,7 +15,7 @@ using Torlelix.Lighting;
 
 public class Flower_Blue : BlockData
 {
-    public override ushort Id { get { return 21; } }
+    public override ushort Id { get { return BlockId.Flower_Blue; } }
     public override string Name { get { return "Flower_Blue Block"; } }
     public override BlockType Type { get { return BlockType.Soil; } }
     public override SoundType Sound { get { return SoundType.Grass; } }

@@ -14,7 +14,7 @@ using Torlelix.Lighting;
 
 public class Flower_Yellow : BlockData
 {
-    public override ushort Id { get { return 22; } }
+    public override ushort Id { get { return BlockId.Flower_Yellow; } }
     public override string Name { get { return "Flower_Yellow Block"; } }
     public override BlockType Type { get { return BlockType.Soil; } }
     public override SoundType Sound { get { return SoundType.Grass; } }

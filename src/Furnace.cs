@@ -14,7 +14,7 @@ using Torlelix.Lighting;
 
 public class Furnace : BlockData
 {
-    public override ushort Id { get { return 9; } }
+    public override ushort Id { get { return BlockId.Furnace; } }
     public override string Name { get { return "Furnace Block"; } }
     public override BlockType Type { get { return BlockType.Stone; } }
     public override SoundType Sound { get { return SoundType.Stone; } }

@@ -14,7 +14,7 @@ using Torlelix.Lighting;
 
 public class FurnaceOn : BlockData
 {
-    public override ushort Id { get { return 10; } }
+    public override ushort Id { get { return BlockId.FurnaceOn; } }
     public override string Name { get { return "FurnaceOn Block"; } }
     public override BlockType Type { get { return BlockType.Stone; } }
     public override SoundType Sound { get { return SoundType.Stone; } }

@@ -56,19 +56,19 @@ public static class FurnaceSystem
 
     private static void CheckFurnaceOnOff(int x, int y, int z, byte[] data)
     {
-        if (data == null) { BlockUpdateFunctions.Set(x, y, z, 9); return; }
-        if (data.Length == 0) { BlockUpdateFunctions.Set(x, y, z, 9); return; }
+        if (data == null) { BlockUpdateFunctions.Set(x, y, z, BlockId.Furnace); return; }
+        if (data.Length == 0) { BlockUpdateFunctions.Set(x, y, z, BlockId.Furnace); return; }
         BufferBuilder r = new BufferBuilder(data);
         if (r.GetUInt16() == 1)
         {
             r.GetByteArray();
             if (r.GetUInt16() == 1)
             {
-                BlockUpdateFunctions.Set(x, y, z, 10);
+                BlockUpdateFunctions.Set(x, y, z, BlockId.FurnaceOn);
                 return;
             }
         }
-        BlockUpdateFunctions.Set(x, y, z, 9);
+        BlockUpdateFunctions.Set(x, y, z, BlockId.Furnace);
     }
 
     public static void SaveFurnaceData(string key, byte[] value)

@@ -10,30 +10,30 @@ public static class GrassCycle
     {
         if (!Argosy.Get(placingId).Solid)
         {
-            if (BlockUpdateFunctions.Get(x, (y - 1), z) == 1)
+            if (BlockUpdateFunctions.Get(x, (y - 1), z) == BlockId.Dirt)
             {
-                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, (y - 1), z, 1));
+                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, (y - 1), z, BlockId.Dirt));
             }
         }
         else
         {
-            if (BlockUpdateFunctions.Get(x, (y - 1), z) == 2)
+            if (BlockUpdateFunctions.Get(x, (y - 1), z) == BlockId.Grass)
             {
-                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, (y - 1), z, 2));
+                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, (y - 1), z, BlockId.Grass));
             }
         }
-        if (placingId == 1)
+        if (placingId == BlockId.Dirt)
         {
             if (!Argosy.Get(BlockUpdateFunctions.Get(x, (y + 1), z)).Solid)
             {
-                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, y, z, 1));
+                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, y, z, BlockId.Dirt));
             }
         }
-        if (placingId == 2)
+        if (placingId == BlockId.Grass)
         {
             if (Argosy.Get(BlockUpdateFunctions.Get(x, (y + 1), z)).Solid)
             {
-                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, y, z, 2));
+                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, y, z, BlockId.Grass));
             }
         }
     }
@@ -48,17 +48,17 @@ public static class GrassCycle
                 for (int y = -1; y <= 1; y++)
                     for (int z = -1; z <= 1; z++)
                         if (!(x == 0 && z == 0)) {
-                            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) != 1) { break; }
+                            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) != BlockId.Dirt) { break; }
                             ushort block = BlockUpdateFunctions.Get(c.x + x, c.y + y, c.z + z);
-                            if (block == 2)
+                            if (block == BlockId.Grass)
                             {
                                 if (random.Next(0, 2048) == 0)
                                 {
-                                    BlockUpdateFunctions.Set(c.x, c.y, c.z, 2);
+                                    BlockUpdateFunctions.Set(c.x, c.y, c.z, BlockId.Grass);
                                 }
                             }
                         }
-            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 1)
+            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == BlockId.Dirt)
             {
                 BlockUpdateIndex.AppIndex("dirt-to-grass", c);
             }
@@ -66,16 +66,16 @@ public static class GrassCycle
         for (int i = 0, count = BlockUpdateIndex.IndexCount("grass-to-dirt"); i < count; i++)
         {
             GridCell c = BlockUpdateIndex.PopIndex("grass-to-dirt");
-            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 2)
+            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == BlockId.Grass)
             {
                 if (Argosy.Get(BlockUpdateFunctions.Get(c.x, (c.y + 1), c.z)).Solid)
                 {
                     if (random.Next(0, 2048) == 0)
                     {
-                        BlockUpdateFunctions.Set(c.x, c.y, c.z, 1);
+                        BlockUpdateFunctions.Set(c.x, c.y, c.z, BlockId.Dirt);
                     }
                 }
-                if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 2)
+                if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == BlockId.Grass)
                 {
                     BlockUpdateIndex.AppIndex("grass-to-dirt", c);
                 }

@@ -16,7 +16,7 @@ using Torlelix.Entities.Hostile;
 
 public class HostileEntitySpawn_HellZombie : EntityBlockBase
 {
-    public override ushort Id { get { return 34; } }
+    public override ushort Id { get { return BlockId.HostileEntitySpawn_HellZombie; } }
     public override string Name { get { return "HostileEntitySpawn_HellZombie Block"; } }
     public override BlockType Type { get { return BlockType.Other; } }
     public override SoundType Sound { get { return SoundType.Unknown; } }

@@ -20,7 +20,7 @@ public class HostileEntitySpawn_Zombie : EntityBlockBase
     /// Id 33 comes between the passive markers (30 to 32) and HellZombie (34); each block in the
     /// document returns a different Id.
     /// </summary>
-    public override ushort Id { get { return 33; } }
+    public override ushort Id { get { return BlockId.HostileEntitySpawn_Zombie; } }
     public override string Name { get { return "HostileEntitySpawn_Zombie Block"; } }
     public override BlockType Type { get { return BlockType.Other; } }
     public override SoundType Sound { get { return SoundType.Unknown; } }

@@ -52,11 +52,11 @@ public class LakeBiome : BiomeData
                     }
                     else if (wy <= height)
                     {
-                        chunk[x,y,z] = (ushort)5;
+                        chunk[x,y,z] = BlockId.Sand;
                     }
                     else if (wy <= 64)
                     {
-                        chunk[x,y,z] = (ushort)3;
+                        chunk[x,y,z] = BlockId.Water;
                     }
                 }
             }
@@ -68,9 +68,9 @@ public class LakeBiome : BiomeData
         for (int y = 0; y < 32; y++)
         {
             int wy = chunk.position.y + y;
-            if (wy <= 64 && wy >= 42 && chunk[x,y,z] == (ushort)0)
+            if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)
             {
-                chunk[x,y,z] = (ushort)3;
+                chunk[x,y,z] = BlockId.Water;
             }
         }
     }

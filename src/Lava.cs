@@ -15,7 +15,7 @@ using Torlelix.Lighting;
 
 public class Lava : BlockData
 {
-    public override ushort Id { get { return 29; } }
+    public override ushort Id { get { return BlockId.Lava; } }
     public override string Name { get { return "Lava Block"; } }
     public override BlockType Type { get { return BlockType.Other; } }
     public override SoundType Sound { get { return SoundType.Water; } }

@@ -14,7 +14,7 @@ public class Mushroom_Brown : BlockData
 {
     public override ushort Id {
         get {
-            return 24;
+            return BlockId.Mushroom_Brown;
         }
     }
     public override string Name {

@@ -14,7 +14,7 @@ public class Mushroom_Red : BlockData
 {
     public override ushort Id {
         get {
-            return 25;
+            return BlockId.Mushroom_Red;
         }
     }
     public override string Name {

@@ -45,29 +45,29 @@ public static class NetherTerrain
                     //-- fill border
 
                     if (wy < floor || wy > ceiling)
-                        chunk[x, y, z] = 23;
+                        chunk[x, y, z] = BlockId.Bloodstone;
 
                     //-- perlin veins
 
                     if (SimplexNoise.Noise.Generate(wz * 0.024f, wy * 0.03f, wx * 0.024f) > 0.32f &&
                        SimplexNoise.Noise.Generate(wz * (0.024f * 2), wy * (0.03f * 2), wx * (0.024f * 2)) > 0.32f)
-                        chunk[x, y, z] = 23;
+                        chunk[x, y, z] = BlockId.Bloodstone;
 
                     //-- perlin caves
 
                     if (SimplexNoise.Noise.Generate(wx * 0.024f, wy * 0.03f, wz * 0.024f) > 0.32f &&
                        SimplexNoise.Noise.Generate(wx * (0.024f * 2), wy * (0.03f * 2), wz * (0.024f * 2)) > 0.32f)
-                        chunk[x, y, z] = 0;
+                        chunk[x, y, z] = BlockId.Air;
 
                     //-- fill floor
 
-                    if (wy <= -120 && chunk[x,y,z] == 0)
-                        chunk[x, y, z] = 29;
+                    if (wy <= -120 && chunk[x,y,z] == BlockId.Air)
+                        chunk[x, y, z] = BlockId.Lava;
 
                     //-- rare scattered blocks
 
-                    if (chunk[x, y, z] == 0 && rng.Next(0, 16384) == 0)
-                        chunk[x, y, z] = 34;
+                    if (chunk[x, y, z] == BlockId.Air && rng.Next(0, 16384) == 0)
+                        chunk[x, y, z] = BlockId.HostileEntitySpawn_HellZombie;
                 }
             }
         }

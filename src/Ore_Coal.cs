@@ -11,7 +11,7 @@ public class Ore_Coal : BlockData
     {
         get
         {
-            return 35;
+            return BlockId.Ore_Coal;
         }
     }
     public override string Name

@@ -11,7 +11,7 @@ public class Ore_Diamond : BlockData
     {
         get
         {
-            return 37;
+            return BlockId.Ore_Diamond;
         }
     }
     public override string Name

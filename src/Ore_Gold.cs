@@ -11,7 +11,7 @@ public class Ore_Gold : BlockData
     {
         get
         {
-            return 38;
+            return BlockId.Ore_Gold;
         }
     }
     public override string Name

@@ -11,7 +11,7 @@ public class Ore_Iron : BlockData
     {
         get
         {
-            return 36;
+            return BlockId.Ore_Iron;
         }
     }
     public override string Name

@@ -17,7 +17,7 @@ using Torlelix.Entities.Passive;
 
 public class PassiveEntitySpawn_Chicken : EntityBlockBase
 {
-    public override ushort Id { get { return 31; } }
+    public override ushort Id { get { return BlockId.PassiveEntitySpawn_Chicken; } }
     /// <summary>
     /// Name is the class name followed by " Block", the pattern every block here follows.
     /// </summary>

@@ -16,7 +16,7 @@ using Torlelix.Entities.Passive;
 
 public class PassiveEntitySpawn_Cow : EntityBlockBase
 {
-    public override ushort Id { get { return 32; } }
+    public override ushort Id { get { return BlockId.PassiveEntitySpawn_Cow; } }
     public override string Name { get { return "PassiveEntitySpawn_Cow Block"; } }
     public override BlockType Type { get { return BlockType.Other; } }
     public override SoundType Sound { get { return SoundType.Unknown; } }

@@ -16,7 +16,7 @@ using Torlelix.Entities.Passive;
 
 public class PassiveEntitySpawn_Pig : EntityBlockBase
 {
-    public override ushort Id { get { return 30; } }
+    public override ushort Id { get { return BlockId.PassiveEntitySpawn_Pig; } }
     public override string Name { get { return "PassiveEntitySpawn_Pig Block"; } }
     public override BlockType Type { get { return BlockType.Other; } }
     public override SoundType Sound { get { return SoundType.Unknown; } }

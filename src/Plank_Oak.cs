@@ -11,7 +11,7 @@ public class Plank_Oak : BlockData
     {
         get
         {
-            return 15;
+            return BlockId.Plank_Oak;
         }
     }
     public override string Name

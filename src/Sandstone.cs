@@ -11,7 +11,7 @@ public class Sandstone : BlockData
     {
         get
         {
-            return 28;
+            return BlockId.Sandstone;
         }
     }
     public override string Name

@@ -76,18 +76,18 @@ public class StandardForestBiome : BiomeData
                     }
                     else if (wy < height)
                     {
-                        chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)1;
+                        chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Dirt;
                     }
                     else if (wy == height)
                     {
                         if (rng.Next(0, TreeScarcity) == 0 && height > BeachHeight)
                         {
                             Structures.Trees.OakTree(wx, wy, wz);
-                            chunk[x,y,z] = (ushort)1;
+                            chunk[x,y,z] = BlockId.Dirt;
                         }
                         else
                         {
-                            chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)2;
+                            chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Grass;
                         }
                     }
                     else if (wy == height + 1 && wy > 64)
@@ -97,20 +97,20 @@ public class StandardForestBiome : BiomeData
                             switch (rng.Next(0, 3))
                             {
                                 case 0:
-                                    chunk[x,y,z] = (ushort)32;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Cow;
                                     break;
                                 case 1:
-                                    chunk[x,y,z] = (ushort)30;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Pig;
                                     break;
                                 case 2:
-                                    chunk[x,y,z] = (ushort)31;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Chicken;
                                     break;
                             }
                         }
                     }
                     else if (wy <= 64)
                     {
-                        chunk[x,y,z] = (ushort)3;
+                        chunk[x,y,z] = BlockId.Water;
                     }
                 }
             }
@@ -124,9 +124,9 @@ public class StandardForestBiome : BiomeData
             for (int y = 0; y < 32; y++)
             {
                 int wy = chunk.position.y + y;
-                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == (ushort)0)
+                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)
                 {
-                    chunk[x,y,z] = (ushort)3;
+                    chunk[x,y,z] = BlockId.Water;
                 }
             }
         }

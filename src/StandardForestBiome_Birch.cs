@@ -74,30 +74,30 @@ public class StandardForestBiome_Birch : BiomeData
                     }
                     else if (wy < height)
                     {
-                        chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)1;
+                        chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Dirt;
                     }
                     else if (wy == height)
                     {
                         if (rng.Next(0, TreeScarcity) == 0 && height > BeachHeight)
                         {
                             Structures.Trees.BirchTree(wx, wy, wz);
-                            chunk[x,y,z] = (ushort)1;
+                            chunk[x,y,z] = BlockId.Dirt;
                         }
                         else
                         {
-                            chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)2;
+                            chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Grass;
                         }
                     }
                     else if (wy == height + 1 && wy > 64)
                     {
                         if (rng.Next(0, MobScarcity) == 0 && height > BeachHeight)
                         {
-                            chunk[x,y,z] = (ushort)31;
+                            chunk[x,y,z] = BlockId.PassiveEntitySpawn_Chicken;
                         }
                     }
                     else if (wy <= 64)
                     {
-                        chunk[x,y,z] = (ushort)3;
+                        chunk[x,y,z] = BlockId.Water;
                     }
                 }
             }
@@ -111,9 +111,9 @@ public class StandardForestBiome_Birch : BiomeData
             for (int y = 0; y < 32; y++)
             {
                 int wy = chunk.position.y + y;
-                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == (ushort)0)
+                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)
                 {
-                    chunk[x,y,z] = (ushort)3;
+                    chunk[x,y,z] = BlockId.Water;
                 }
             }
         }

@@ -92,17 +92,17 @@ public class HugeMountainBiome : BiomeData
                     }
                     else if (wy < height)
                     {
-                        chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)1;
+                        chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Dirt;
                     }
                     else if (wy == height)
                     {
-                        chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)2;
+                        chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Grass;
                     }
                     else if (wy == height + 1 && wy > 64)
                     {
                         if (rng.Next(0, FlowerScarcity) == 0 && height > BeachHeight)
                         {
-                            chunk[x,y,z] = rng.Next(0, 2) == 0 ? (ushort)21 : (ushort)22 ;
+                            chunk[x,y,z] = rng.Next(0, 2) == 0 ? BlockId.Flower_Blue : BlockId.Flower_Yellow ;
                             
                         }
                         if (rng.Next(0, MobScarcity) == 0 && height > BeachHeight)
@@ -110,17 +110,17 @@ public class HugeMountainBiome : BiomeData
                             switch (rng.Next(0, 2))
                             {
                                 case 0:
-                                    chunk[x,y,z] = (ushort)32;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Cow;
                                     break;
                                 case 1:
-                                    chunk[x,y,z] = (ushort)30;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Pig;
                                     break;
                             }
                         }
                     }
                     else if (wy <= 64)
                     {
-                        chunk[x,y,z] = (ushort)3;
+                        chunk[x,y,z] = BlockId.Water;
                     }
                 }
             }
@@ -134,9 +134,9 @@ public class HugeMountainBiome : BiomeData
             for (int y = 0; y < 32; y++)
             {
                 int wy = chunk.position.y + y;
-                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == (ushort)0)
+                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)
                 {
-                    chunk[x,y,z] = (ushort)3;
+                    chunk[x,y,z] = BlockId.Water;
                 }
             }
         }
@@ -401,17 +401,17 @@ public class StandardMountainBiome : BiomeData
                     }
                     else if (wy < height)
                     {
-                        chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)1;
+                        chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Dirt;
                     }
                     else if (wy == height)
                     {
-                        chunk[x,y,z] = (height <= BeachHeight) ? (ushort)5 : (ushort)2;
+                        chunk[x,y,z] = (height <= BeachHeight) ? BlockId.Sand : BlockId.Grass;
                     }
                     else if (wy == height + 1 && wy > 64)
                     {
                         if (rng.Next(0, FlowerScarcity) == 0 && height > BeachHeight)
                         {
-                            chunk[x,y,z] = rng.Next(0, 2) == 0 ? (ushort)21 : (ushort)22 ;
+                            chunk[x,y,z] = rng.Next(0, 2) == 0 ? BlockId.Flower_Blue : BlockId.Flower_Yellow ;
                             
                         }
                         if (rng.Next(0, MobScarcity) == 0 && height > BeachHeight)
@@ -419,20 +419,20 @@ public class StandardMountainBiome : BiomeData
                             switch (rng.Next(0, 3))
                             {
                                 case 0:
-                                    chunk[x,y,z] = (ushort)32;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Cow;
                                     break;
                                 case 1:
-                                    chunk[x,y,z] = (ushort)30;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Pig;
                                     break;
                                 case 2:
-                                    chunk[x,y,z] = (ushort)31;
+                                    chunk[x,y,z] = BlockId.PassiveEntitySpawn_Chicken;
                                     break;
                             }
                         }
                     }
                     else if (wy <= 64)
                     {
-                        chunk[x,y,z] = (ushort)3;
+                        chunk[x,y,z] = BlockId.Water;
                     }
                 }
             }
@@ -446,9 +446,9 @@ public class StandardMountainBiome : BiomeData
             for (int y = 0; y < 32; y++)
             {
                 int wy = chunk.position.y + y;
-                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == (ushort)0)
+                if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)
                 {
-                    chunk[x,y,z] = (ushort)3;
+                    chunk[x,y,z] = BlockId.Water;
                 }
             }
         }

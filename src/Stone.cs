@@ -16,7 +16,7 @@ public class Stone : BlockData
     {
         get
         {
-            return 6;
+            return BlockId.Stone;
         }
     }
     public override string Name

@@ -14,7 +14,7 @@ public class StoneR : BlockData
     /// </summary>
     public override ushort Id {
         get {
-            return 444;
+            return BlockId.StoneR;
         }
     }
     public override string Name {

@@ -37,7 +37,7 @@ public static class Structures
             int height = rng.Next(2, 5);
             for (int i = 1; i <= height; i++)
             {
-                StructureCache.Add(x, y + i, z, 27);
+                StructureCache.Add(x, y + i, z, BlockId.Cactus);
             }
         }
     }
@@ -57,7 +57,7 @@ public static class Structures
                 {
                     for (int iZ = -2; iZ <= 2; iZ++)
                     {
-                        StructureCache.Add(x + iX, y + iY + height, z + iZ, 17);
+                        StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Oak);
                     }
                 }
             }
@@ -67,7 +67,7 @@ public static class Structures
                 {
                     for (int iZ = -1; iZ <= 1; iZ++)
                     {
-                        StructureCache.Add(x + iX, y + iY + height, z + iZ, 17);
+                        StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Oak);
                     }
                 }
             }
@@ -75,7 +75,7 @@ public static class Structures
             // get 11 after they have already got 17.
             for (int i = 1; i <= height; i++)
             {
-                StructureCache.Add(x, y + i, z, 11);
+                StructureCache.Add(x, y + i, z, BlockId.Log_Oak);
             }
         }
 
@@ -93,7 +93,7 @@ public static class Structures
                 {
                     for (int iZ = -2; iZ <= 2; iZ++)
                     {
-                        StructureCache.Add(x + iX, y + iY + height, z + iZ, 16);
+                        StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Birch);
                     }
                 }
             }
@@ -103,13 +103,13 @@ public static class Structures
                 {
                     for (int iZ = -1; iZ <= 1; iZ++)
                     {
-                        StructureCache.Add(x + iX, y + iY + height, z + iZ, 16);
+                        StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Birch);
                     }
                 }
             }
             for (int i = 1; i <= height; i++)
             {
-                StructureCache.Add(x, y + i, z, 12);
+                StructureCache.Add(x, y + i, z, BlockId.Log_Birch);
             }
         }
 
@@ -135,7 +135,7 @@ public static class Structures
                         {
                             for (int iZ = -2; iZ <= 2; iZ++)
                             {
-                                StructureCache.Add(x + iX, y + iY + height, z + iZ, 18);
+                                StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Spruce);
                             }
                         }
                     }
@@ -145,7 +145,7 @@ public static class Structures
                         {
                             for (int iZ = -1; iZ <= 1; iZ++)
                             {
-                                StructureCache.Add(x + iX, y + iY + height, z + iZ, 18);
+                                StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Spruce);
                             }
                         }
                     }
@@ -153,13 +153,13 @@ public static class Structures
                     // of the top 3x3 layer, so that cell is added twice.
                     for (int i = 1; i <= 2; i++)
                     {
-                        StructureCache.Add(x, y + i + height, z, 18);
+                        StructureCache.Add(x, y + i + height, z, BlockId.Leaves_Spruce);
                     }
                     // Added last, the trunk passes through all the 5x5 layers and the lower 3x3
                     // layers.
                     for (int i = 1; i <= height; i++)
                     {
-                        StructureCache.Add(x, y + i, z, 14);
+                        StructureCache.Add(x, y + i, z, BlockId.Log_Spruce);
                     }
                     break;
                 }
@@ -175,7 +175,7 @@ public static class Structures
                         {
                             for (int iZ = -2; iZ <= 2; iZ++)
                             {
-                                StructureCache.Add(x + iX, y + iY + height, z + iZ, 18);
+                                StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Spruce);
                             }
                         }
                     }
@@ -185,7 +185,7 @@ public static class Structures
                         {
                             for (int iZ = -1; iZ <= 1; iZ++)
                             {
-                                StructureCache.Add(x + iX, y + iY + height, z + iZ, 18);
+                                StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Spruce);
                             }
                         }
                     }
@@ -195,17 +195,17 @@ public static class Structures
                         {
                             for (int iZ = -1; iZ <= 1; iZ++)
                             {
-                                StructureCache.Add(x + iX, y + iY + height, z + iZ, 18);
+                                StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Spruce);
                             }
                         }
                     }
                     for (int i = 1; i <= 2; i++)
                     {
-                        StructureCache.Add(x, y + i + height, z, 18);
+                        StructureCache.Add(x, y + i + height, z, BlockId.Leaves_Spruce);
                     }
                     for (int i = 1; i <= height; i++)
                     {
-                        StructureCache.Add(x, y + i, z, 14);
+                        StructureCache.Add(x, y + i, z, BlockId.Log_Spruce);
                     }
                     break;
                 }
@@ -221,17 +221,17 @@ public static class Structures
                         {
                             for (int iZ = -1; iZ <= 1; iZ++)
                             {
-                                StructureCache.Add(x + iX, y + iY + height, z + iZ, 18);
+                                StructureCache.Add(x + iX, y + iY + height, z + iZ, BlockId.Leaves_Spruce);
                             }
                         }
                     }
                     for (int i = 1; i <= 2; i++)
                     {
-                        StructureCache.Add(x, y + i + height, z, 18);
+                        StructureCache.Add(x, y + i + height, z, BlockId.Leaves_Spruce);
                     }
                     for (int i = 1; i <= height; i++)
                     {
-                        StructureCache.Add(x, y + i, z, 14);
+                        StructureCache.Add(x, y + i, z, BlockId.Log_Spruce);
                     }
                     break;
                 }

@@ -14,25 +14,25 @@ public static class TerrainFunctions
                 //-- chance stone veins
 
                 if (SimplexNoise.Noise.Generate(y * 0.069f, x * 0.069f, z * 0.069f) > 0.92f)
-                    return 35;
+                    return BlockId.Ore_Coal;
                 if (SimplexNoise.Noise.Generate(y * 0.069f, z * 0.069f, x * 0.069f) > 0.92f)
-                    return 36;
+                    return BlockId.Ore_Iron;
                 if (SimplexNoise.Noise.Generate(x * 0.069f, y * 0.069f, z * 0.069f) > 0.95f && y < 24)
-                    return 37;
+                    return BlockId.Ore_Diamond;
                 if (SimplexNoise.Noise.Generate(z * 0.069f, x * 0.069f, y * 0.069f) > 0.95f && y < 32)
-                    return 38;
+                    return BlockId.Ore_Gold;
 
-                return 6;
+                return BlockId.Stone;
             case -32:
-                return 26;
+                return BlockId.Bedrock;
             case -31:
                 if (SimplexNoise.Noise.Generate(x * 0.4f, 0, z * 0.4f) > 0f)
-                    return 26;
-                return 6;
+                    return BlockId.Bedrock;
+                return BlockId.Stone;
             case -30:
                 if (SimplexNoise.Noise.Generate(x * 0.4f, 0, z * 0.4f) > 0.5f)
-                    return 26;
-                return 6;
+                    return BlockId.Bedrock;
+                return BlockId.Stone;
         }
     }
 }

@@ -15,7 +15,7 @@ public class TestLight : EntityBlockBase
     {
         get
         {
-            return 56;
+            return BlockId.TestLight;
         }
     }
 

@@ -15,7 +15,7 @@ public class TestLightBlue : EntityBlockBase
     {
         get
         {
-            return 563;
+            return BlockId.TestLightBlue;
         }
     }
 

@@ -15,7 +15,7 @@ public class TestLightGreen : EntityBlockBase
     {
         get
         {
-            return 562;
+            return BlockId.TestLightGreen;
         }
     }
 

@@ -15,7 +15,7 @@ public class TestLightRed : EntityBlockBase
     {
         get
         {
-            return 561;
+            return BlockId.TestLightRed;
         }
     }
 

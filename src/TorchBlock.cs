@@ -16,7 +16,7 @@ public class TorchBlock : EntityBlockBase
     {
         get
         {
-            return 20;
+            return BlockId.TorchBlock;
         }
     }
 

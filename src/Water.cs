@@ -4,7 +4,7 @@
  */
 public class Water : BlockData
 {
-    public override ushort Id { get { return 3; } }
+    public override ushort Id { get { return BlockId.Water; } }
     public override string Name { get { return "Water Block"; } }
     public override BlockType Type { get { return BlockType.Other; } }
     public override SoundType Sound { get { return SoundType.Water; } }

@@ -22,7 +22,7 @@ public static class WaterCycle
         for (int i = 0, count = BlockUpdateIndex.IndexCount("water-flow"); i < count; i++)
         {
             GridCell c = BlockUpdateIndex.PopIndex("water-flow");
-            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == 3)
+            if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == BlockId.Water)
             {
                 // we have flow
                 Flow(c.x, c.y, c.z, c.x, c.y - 1, c.z);
@@ -37,9 +37,9 @@ public static class WaterCycle
     private static void AppendCheck(int x, int y, int z)
     {
         ushort block = BlockUpdateFunctions.Get(x, y, z);
-        if (block == 3)
+        if (block == BlockId.Water)
         {
-            BlockUpdateIndex.AppIndex("water-flow", new GridCell(x, y, z, 3));
+            BlockUpdateIndex.AppIndex("water-flow", new GridCell(x, y, z, BlockId.Water));
         }
     }
 
@@ -47,7 +47,7 @@ public static class WaterCycle
     {
         ushort block = BlockUpdateFunctions.Get(x, y, z);
         if (!Argosy.Get(block).Erodable) { return; }
-        BlockUpdateFunctions.Set(x, y, z, 3);
-        BlockUpdateIndex.AppIndex("water-flow", new GridCell(x, y, z, 3));
+        BlockUpdateFunctions.Set(x, y, z, BlockId.Water);
+        BlockUpdateIndex.AppIndex("water-flow", new GridCell(x, y, z, BlockId.Water));
     }
 }

@@ -37,20 +37,20 @@ public class OasisDesertBiome : BiomeData
                 }
                 else if(wy < height - 3)
                 {
-                    chunk[x, y, z] = 28;
+                    chunk[x, y, z] = BlockId.Sandstone;
                 }
                 else if(wy < height)
                 {
-                    chunk[x, y, z] = 5;
+                    chunk[x, y, z] = BlockId.Sand;
                 }
                 else if(wy == height)
                 {
-                    chunk[x, y, z] = 5;
+                    chunk[x, y, z] = BlockId.Sand;
                     if(rng.Next(0, CactusScarcity) == 0 && height > 60 + 6) Structures.Plants.Cactus(wx, wy, wz);
                 }
                 else if(wy <= 64)
                 {
-                    chunk[x, y, z] = 3;
+                    chunk[x, y, z] = BlockId.Water;
                 }
             }
         }
@@ -60,9 +60,9 @@ public class OasisDesertBiome : BiomeData
             for(int y = 0; y < 32; ++y)
             {
                 int wy = chunk.position.y + y;
-                if(wy <= 64 && wy >= 42 && chunk[x, y, z] == 0)
+                if(wy <= 64 && wy >= 42 && chunk[x, y, z] == BlockId.Air)
                 {
-                    chunk[x, y, z] = 3;
+                    chunk[x, y, z] = BlockId.Water;
                 }
             }
         }
@@ -147,20 +147,20 @@ public class StandardDesertBiome : BiomeData
                 }
                 else if(wy < height - 3)
                 {
-                    chunk[x, y, z] = 28;
+                    chunk[x, y, z] = BlockId.Sandstone;
                 }
                 else if(wy < height)
                 {
-                    chunk[x, y, z] = 5;
+                    chunk[x, y, z] = BlockId.Sand;
                 }
                 else if(wy == height)
                 {
-                    chunk[x, y, z] = 5;
+                    chunk[x, y, z] = BlockId.Sand;
                     if(rng.Next(0, CactusScarcity) == 0 && height > 60 + 6) Structures.Plants.Cactus(wx, wy, wz);
                 }
                 else if(wy <= 64)
                 {
-                    chunk[x, y, z] = 3;
+                    chunk[x, y, z] = BlockId.Water;
                 }
             }
         }
@@ -170,9 +170,9 @@ public class StandardDesertBiome : BiomeData
             for(int y = 0; y < 32; ++y)
             {
                 int wy = chunk.position.y + y;
-                if(wy <= 64 && wy >= 42 && chunk[x, y, z] == 0)
+                if(wy <= 64 && wy >= 42 && chunk[x, y, z] == BlockId.Air)
                 {
-                    chunk[x, y, z] = 3;
+                    chunk[x, y, z] = BlockId.Water;
                 }
             }
         }
@@ -257,20 +257,20 @@ public class SwampDesertBiome : BiomeData
                 }
                 else if(wy < height - 3)
                 {
-                    chunk[x, y, z] = 28;
+                    chunk[x, y, z] = BlockId.Sandstone;
                 }
                 else if(wy < height)
                 {
-                    chunk[x, y, z] = 5;
+                    chunk[x, y, z] = BlockId.Sand;
                 }
                 else if(wy == height)
                 {
-                    chunk[x, y, z] = 5;
+                    chunk[x, y, z] = BlockId.Sand;
                     if(rng.Next(0, CactusScarcity) == 0 && height > 60 + 6) Structures.Plants.Cactus(wx, wy, wz);
                 }
                 else if(wy <= 64)
                 {
-                    chunk[x, y, z] = 3;
+                    chunk[x, y, z] = BlockId.Water;
                 }
             }
         }
@@ -280,9 +280,9 @@ public class SwampDesertBiome : BiomeData
             for(int y = 0; y < 32; ++y)
             {
                 int wy = chunk.position.y + y;
-                if(wy <= 64 && wy >= 42 && chunk[x, y, z] == 0)
+                if(wy <= 64 && wy >= 42 && chunk[x, y, z] == BlockId.Air)
                 {
-                    chunk[x, y, z] = 3;
+                    chunk[x, y, z] = BlockId.Water;
                 }
             }
         }
