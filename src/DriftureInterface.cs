@@ -65,7 +65,6 @@ public static class DriftureInterface
         udpServer.AddPacket(21, (rb) =>
         {
             // SIMPLY RELAY IT!
-            BlitPacket p = new BlitPacket(rb);
             udpServer.Relay(21, rb);
         });
 

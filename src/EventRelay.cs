@@ -13,12 +13,10 @@ public static class EventRelay
         });
         Network.tcpServer.AddPacket((int)Packet.ReqAllUserData, (senderId, e) =>
         {
-            BlitzBit.BlitPacket p = new BlitzBit.BlitPacket(e);
             Network.tcpServer.RelayAll((int)Packet.SendAllUserData, e);
         });
         Network.tcpServer.AddPacket((int)Packet.SendUserChunk, (senderId, e) =>
         {
-            BlitzBit.BlitPacket p = new BlitzBit.BlitPacket(e);
             Network.tcpServer.RelayAll((int)Packet.RecvUserChunk, e);
         });
     }

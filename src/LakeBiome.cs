@@ -25,7 +25,7 @@ public class LakeBiome : BiomeData
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.082f, 0f, wz * 0.082f) + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f)) * 1f;
-        return Mathf.CeilToInt(hn + (float)60);
+        return Mathf.CeilToInt(hn + 60f);
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ public class StandardForestBiome : BiomeData
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.082f, 0f, wz * 0.082f) + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f)) * 6f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ public class StandardForestBiome_Hilly : StandardForestBiome
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.021f, 0f, wz * 0.021f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 8f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -205,7 +205,7 @@ public class StandardForestBiome_Mountain : StandardForestBiome
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 12f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -249,7 +249,7 @@ public class StandardForestBiome_OceanMountain : StandardForestBiome
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 12f;
-        return Mathf.CeilToInt(hn + (float)60);
+        return Mathf.CeilToInt(hn + 60f);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class StandardForestBiome_Birch : BiomeData
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.082f, 0f, wz * 0.082f) + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f)) * 6f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ public class StandardForestBiome_Birch_Hilly : StandardForestBiome_Birch
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.021f, 0f, wz * 0.021f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 8f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public class StandardForestBiome_Birch_Mountain : StandardForestBiome_Birch
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 12f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -234,7 +234,7 @@ public class StandardForestBiome_Birch_OceanMountain : StandardForestBiome_Birch
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 12f;
-        return Mathf.CeilToInt(hn + (float)60);
+        return Mathf.CeilToInt(hn + 60f);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class StandardForestBiome_Spruce : BiomeData
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.082f, 0f, wz * 0.082f) + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f)) * 6f;
-        return Mathf.CeilToInt(hn + (float)75);
+        return Mathf.CeilToInt(hn + 75f);
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ public class StandardForestBiome_Spruce_Hilly : StandardForestBiome_Spruce
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.021f, 0f, wz * 0.021f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 8f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -202,7 +202,7 @@ public class StandardForestBiome_Spruce_Mountain : StandardForestBiome_Spruce
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 12f;
-        return Mathf.CeilToInt(hn + (float)70);
+        return Mathf.CeilToInt(hn + 70f);
     }
 
     /// <summary>
@@ -246,7 +246,7 @@ public class StandardForestBiome_Spruce_OceanMountain : StandardForestBiome_Spru
     public override int GetHeight(int wx, int wz)
     {
         float hn = (SimplexNoise.Noise.Generate(wx * 0.064f, 0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0f, wz * 0.008f)) * 12f;
-        return Mathf.CeilToInt(hn + (float)60);
+        return Mathf.CeilToInt(hn + 60f);
     }
 
     /// <summary>

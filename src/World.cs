@@ -8,7 +8,7 @@ public class OasisDesertBiome : BiomeData
     public override string Name => "Oasis Desert Biome";
     public override bool Ignore => false;
 
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 4f + 70f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 4f + 70f);
 
     System.Random rng = new System.Random();
     public virtual int CactusScarcity { get => 128; }
@@ -28,7 +28,7 @@ public class OasisDesertBiome : BiomeData
             {
                 if(EnableCaves)
                 {
-                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) wy * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)wy * 0.06f, (float) wz * 0.048f);
+                    float a = SimplexNoise.Noise.Generate(wx * 0.024f, wy * 0.03f, wz * 0.024f), b = SimplexNoise.Noise.Generate(wx * 0.048f, wy * 0.06f, wz * 0.048f);
                     if (a > 0.32f && b > 0.32f) continue;
                 }
                 if(wy < height - 6)
@@ -76,7 +76,7 @@ public class OasisDesertBiome_NoCaves : OasisDesertBiome
 
 public class OasisDesertBiome_Hilly : OasisDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.021f, 0.0f, (float) wz * 0.021f) * 0.40f + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 2f + 69f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.021f, 0.0f, wz * 0.021f) * 0.40f + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 2f + 69f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -89,7 +89,7 @@ public class OasisDesertBiome_Hilly_NoCaves : OasisDesertBiome_Hilly
 
 public class OasisDesertBiome_Mountain : OasisDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 6f + 75f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 6f + 75f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -102,7 +102,7 @@ public class OasisDesertBiome_Mountain_NoCaves : OasisDesertBiome_Mountain
 
 public class OasisDesertBiome_OceanMountain : OasisDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 1f + 69f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 1f + 69f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -118,7 +118,7 @@ public class StandardDesertBiome : BiomeData
     public override string Name => "Standard Desert Biome";
     public override bool Ignore => false;
 
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 12f + 70f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 12f + 70f);
 
     System.Random rng = new System.Random();
     public virtual int CactusScarcity { get => 128; }
@@ -138,7 +138,7 @@ public class StandardDesertBiome : BiomeData
             {
                 if(EnableCaves)
                 {
-                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) wy * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)wy * 0.06f, (float) wz * 0.048f);
+                    float a = SimplexNoise.Noise.Generate(wx * 0.024f, wy * 0.03f, wz * 0.024f), b = SimplexNoise.Noise.Generate(wx * 0.048f, wy * 0.06f, wz * 0.048f);
                     if (a > 0.32f && b > 0.32f) continue;
                 }
                 if(wy < height - 6)
@@ -186,7 +186,7 @@ public class StandardDesertBiome_NoCaves : StandardDesertBiome
 
 public class StandardDesertBiome_Hilly : StandardDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.021f, 0.0f, (float) wz * 0.021f) * 0.40f + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 8f + 80f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.021f, 0.0f, wz * 0.021f) * 0.40f + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 8f + 80f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -199,7 +199,7 @@ public class StandardDesertBiome_Hilly_NoCaves : StandardDesertBiome_Hilly
 
 public class StandardDesertBiome_Mountain : StandardDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 12f + 80f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 12f + 80f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -212,7 +212,7 @@ public class StandardDesertBiome_Mountain_NoCaves : StandardDesertBiome_Mountain
 
 public class StandardDesertBiome_OceanMountain : StandardDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 12f + 70f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 12f + 70f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -228,7 +228,7 @@ public class SwampDesertBiome : BiomeData
     public override string Name => "Swamp Desert Biome";
     public override bool Ignore => false;
 
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 12f + 60f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 12f + 60f);
 
     System.Random rng = new System.Random();
     public virtual int CactusScarcity { get => 128; }
@@ -248,7 +248,7 @@ public class SwampDesertBiome : BiomeData
             {
                 if(EnableCaves)
                 {
-                    float a = SimplexNoise.Noise.Generate((float)wx * 0.024f, (float) wy * 0.03f, (float) wz * 0.024f), b = SimplexNoise.Noise.Generate((float) wx * 0.048f, (float)wy * 0.06f, (float) wz * 0.048f);
+                    float a = SimplexNoise.Noise.Generate(wx * 0.024f, wy * 0.03f, wz * 0.024f), b = SimplexNoise.Noise.Generate(wx * 0.048f, wy * 0.06f, wz * 0.048f);
                     if (a > 0.32f && b > 0.32f) continue;
                 }
                 if(wy < height - 6)
@@ -296,7 +296,7 @@ public class SwampDesertBiome_NoCaves : SwampDesertBiome
 
 public class SwampDesertBiome_Hilly : SwampDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.021f, 0.0f, (float) wz * 0.021f) * 0.40f + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 8f + 70f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.021f, 0.0f, wz * 0.021f) * 0.40f + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 8f + 70f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -309,7 +309,7 @@ public class SwampDesertBiome_Hilly_NoCaves : SwampDesertBiome_Hilly
 
 public class SwampDesertBiome_Mountain : SwampDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 12f + 70f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 12f + 70f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
@@ -322,7 +322,7 @@ public class SwampDesertBiome_Mountain_NoCaves : SwampDesertBiome_Mountain
 
 public class SwampDesertBiome_OceanMountain : SwampDesertBiome
 {
-    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate((float) wx * 0.064f, 0.0f, (float) wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate((float) wx * 0.016f, 0.0f, (float) wz * 0.016f) + SimplexNoise.Noise.Generate((float) wx * 0.008f, 0.0f, (float) wz * 0.008f)) * 12f + 60f);
+    public override int GetHeight(int wx, int wz) => Mathf.CeilToInt((SimplexNoise.Noise.Generate(wx * 0.064f, 0.0f, wz * 0.064f) * 0.4f + SimplexNoise.Noise.Generate(wx * 0.016f, 0.0f, wz * 0.016f) + SimplexNoise.Noise.Generate(wx * 0.008f, 0.0f, wz * 0.008f)) * 12f + 60f);
 
     public override int CactusScarcity => 137;
     public override bool EnableCaves => true;
