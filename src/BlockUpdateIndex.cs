@@ -12,7 +12,7 @@ public static class BlockUpdateIndex
 
     private static Dictionary<string, List<GridCell>> index = new Dictionary<string, List<GridCell>>();
 
-    private static bool __changes = false;
+    private static bool changes = false;
     private static string path = Values.WorldPath + "/meta/";
 
     public static bool ChangesToSave()
@@ -20,7 +20,7 @@ public static class BlockUpdateIndex
         mutex.WaitOne();
         try
         {
-            return __changes;
+            return changes;
         }
         finally { mutex.ReleaseMutex(); }
     }
@@ -52,7 +52,7 @@ public static class BlockUpdateIndex
         mutex.WaitOne();
         try
         {
-            __changes = true;
+            changes = true;
             GridCell data = index[key][0];
             index[key].RemoveAt(0);
             return data;
@@ -60,7 +60,7 @@ public static class BlockUpdateIndex
         finally { mutex.ReleaseMutex(); }
     }
 
-    public static void AppIndex(string key, GridCell cell)
+    public static void AppendIndex(string key, GridCell cell)
     {
         mutex.WaitOne();
         try
@@ -70,7 +70,7 @@ public static class BlockUpdateIndex
                 index.Add(key, new List<GridCell>());
             }
             index[key].Add(cell);
-            __changes = true;
+            changes = true;
         }
         finally {mutex.ReleaseMutex();}
     }
@@ -92,7 +92,7 @@ public static class BlockUpdateIndex
             {
                 File.WriteAllBytes(path + i.Key + ".bui", Bratevan.Serialization.Serialize(i.Value));
             }
-            __changes = false;
+            changes = false;
         }
         finally { mutex.ReleaseMutex(); }
     }
@@ -109,7 +109,7 @@ public static class BlockUpdateIndex
                 f = Path.GetFileNameWithoutExtension(f);
                 index.Add(f, (List<GridCell>)Bratevan.Serialization.Deserialize(File.ReadAllBytes(file)));
             }
-            __changes = false;
+            changes = false;
         }
         finally { mutex.ReleaseMutex(); }
     }

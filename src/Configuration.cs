@@ -85,8 +85,8 @@ public static class Configuration {
                 return returnDict;
             foreach (string str in System.IO.File.ReadAllLines(filePath)) {
                 if ((!(str == "") && str [0] != '#') && str.Contains("=")) {
-                    string[] source = str.Split(new char[1] {'='});
-                    returnDict.Add(source[0], source[1]);
+                    string[] pair = str.Split(new char[1] {'='});
+                    returnDict.Add(pair[0], pair[1]);
                 }
             }
             return returnDict;

@@ -12,28 +12,28 @@ public static class GrassCycle
         {
             if (BlockUpdateFunctions.Get(x, (y - 1), z) == BlockId.Dirt)
             {
-                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, (y - 1), z, BlockId.Dirt));
+                BlockUpdateIndex.AppendIndex("dirt-to-grass", new GridCell(x, (y - 1), z, BlockId.Dirt));
             }
         }
         else
         {
             if (BlockUpdateFunctions.Get(x, (y - 1), z) == BlockId.Grass)
             {
-                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, (y - 1), z, BlockId.Grass));
+                BlockUpdateIndex.AppendIndex("grass-to-dirt", new GridCell(x, (y - 1), z, BlockId.Grass));
             }
         }
         if (placingId == BlockId.Dirt)
         {
             if (!Argosy.Get(BlockUpdateFunctions.Get(x, (y + 1), z)).Solid)
             {
-                BlockUpdateIndex.AppIndex("dirt-to-grass", new GridCell(x, y, z, BlockId.Dirt));
+                BlockUpdateIndex.AppendIndex("dirt-to-grass", new GridCell(x, y, z, BlockId.Dirt));
             }
         }
         if (placingId == BlockId.Grass)
         {
             if (Argosy.Get(BlockUpdateFunctions.Get(x, (y + 1), z)).Solid)
             {
-                BlockUpdateIndex.AppIndex("grass-to-dirt", new GridCell(x, y, z, BlockId.Grass));
+                BlockUpdateIndex.AppendIndex("grass-to-dirt", new GridCell(x, y, z, BlockId.Grass));
             }
         }
     }
@@ -60,7 +60,7 @@ public static class GrassCycle
                         }
             if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == BlockId.Dirt)
             {
-                BlockUpdateIndex.AppIndex("dirt-to-grass", c);
+                BlockUpdateIndex.AppendIndex("dirt-to-grass", c);
             }
         }
         for (int i = 0, count = BlockUpdateIndex.IndexCount("grass-to-dirt"); i < count; i++)
@@ -77,7 +77,7 @@ public static class GrassCycle
                 }
                 if (BlockUpdateFunctions.Get(c.x, c.y, c.z) == BlockId.Grass)
                 {
-                    BlockUpdateIndex.AppIndex("grass-to-dirt", c);
+                    BlockUpdateIndex.AppendIndex("grass-to-dirt", c);
                 }
             }
         }

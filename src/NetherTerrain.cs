@@ -15,7 +15,7 @@ public static class NetherTerrain
 {
     static System.Random rng = new System.Random();
 
-    public static void FillCell(ChunkData chunk)
+    public static void FillChunk(ChunkData chunk)
     {
         //---- z x
 
@@ -82,10 +82,10 @@ public static class NetherTerrain
 
         //-- area
 
-        return BiomeIndex.Get((ushort)(BiomeGd.BiomeFleck.Get(wx, wz, scaleGet(wx, wz)) * BiomeIndex.biomeData.Count)).GetHeight(wx, wz);
+        return BiomeIndex.Get((ushort)(BiomeGd.BiomeFleck.Get(wx, wz, ScaleGet(wx, wz)) * BiomeIndex.biomeData.Count)).GetHeight(wx, wz);
     }
 
-    private static float scaleGet(int x, int z)
+    private static float ScaleGet(int x, int z)
     {
         //-- pick area
 

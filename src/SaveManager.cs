@@ -245,7 +245,7 @@ public static class SaveManager
     {
         //-- dict
 
-        Dictionary<ulong, Entity> entitys = new Dictionary<ulong, Entity>();
+        Dictionary<ulong, Entity> entities = new Dictionary<ulong, Entity>();
 
         //---- buffer
 
@@ -273,12 +273,12 @@ public static class SaveManager
 
             //-- add
 
-            entitys.Add(entityId, entity);
+            entities.Add(entityId, entity);
         }
 
         //-- return
 
-        return entitys;
+        return entities;
     }
 
     #endregion

@@ -26,22 +26,22 @@ public class StandardMountainBiome_Mountain : StandardMountainBiome
     {
         if(Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 70) > 96)
         {
-            float i = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
-            if (i < 0)
+            float hn = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
+            if (hn < 0)
             {
-                i = Mathf.Abs(i);
+                hn = Mathf.Abs(hn);
             }
-            if (i > 140)
+            if (hn > 140)
             {
-                float j = Noise.Generate(wx * 0.29f, 0, wz * 0.29f);
-                if (j < 0)
+                float hn2 = Noise.Generate(wx * 0.29f, 0, wz * 0.29f);
+                if (hn2 < 0)
                 {
-                    j = Mathf.Abs(i);
+                    hn2 = Mathf.Abs(hn);
                 }
 
-                return Mathf.RoundToInt(j * 24 + 75);
+                return Mathf.RoundToInt(hn2 * 24 + 75);
             }
-            return Mathf.RoundToInt(i * 16 + 80);
+            return Mathf.RoundToInt(hn * 16 + 80);
         }
         return Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.029f) * 6 + 80);
     }
@@ -61,22 +61,22 @@ public class StandardMountainBiome_OceanMountain : StandardMountainBiome
     {
         if(Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.039f) * 32 + 70) > 96)
         {
-            float i = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
-            if (i < 0)
+            float hn = Noise.Generate(wx * 0.0169f, 0, wz * 0.0169f);
+            if (hn < 0)
             {
-                i = Mathf.Abs(i);
+                hn = Mathf.Abs(hn);
             }
-            if (i > 140)
+            if (hn > 140)
             {
-                float j = Noise.Generate(wx * 0.29f, 0, wz * 0.29f);
-                if (j < 0)
+                float hn2 = Noise.Generate(wx * 0.29f, 0, wz * 0.29f);
+                if (hn2 < 0)
                 {
-                    j = Mathf.Abs(i);
+                    hn2 = Mathf.Abs(hn);
                 }
 
-                return Mathf.RoundToInt(j * 24 + 60);
+                return Mathf.RoundToInt(hn2 * 24 + 60);
             }
-            return Mathf.RoundToInt(i * 32 + 80);
+            return Mathf.RoundToInt(hn * 32 + 80);
         }
         return Mathf.RoundToInt(Noise.Generate(wx * 0.029f, 0, wz * 0.029f) * 16 + 70);
     }

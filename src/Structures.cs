@@ -115,9 +115,9 @@ public static class Structures
 
         public static void SpruceTree(int x, int y, int z)
         {
-            // md is 0, 1 or 2, and each value picks one canopy layout below.
-            int md = rng.Next(0, 3);
-            switch (md)
+            // layout is 0, 1 or 2, and each value picks one canopy layout below.
+            int layout = rng.Next(0, 3);
+            switch (layout)
             {
                 default:
                 {

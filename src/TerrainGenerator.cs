@@ -17,7 +17,7 @@ public static class TerrainGenerator
     {
         if (chunk.position.y < -32)
         {
-            NetherTerrain.FillCell(chunk);
+            NetherTerrain.FillChunk(chunk);
         }
         else
         {
@@ -55,7 +55,7 @@ public static class TerrainGenerator
 
     static float ScaleGet(int x, int z)
     {
-        //-- same as NetherTerrain.scaleGet
+        //-- same as NetherTerrain.ScaleGet
 
         float area = BiomeGd.BiomeFleck.Get(x, z, 1) * 2;
 

@@ -14,11 +14,11 @@ public static class WaterCycle
         AppendCheck(x, y, z - 1);
     }
 
-    private static int capulator;
+    private static int runCounter;
 
     public static void Run()
     {
-        if (capulator++ > 8) { capulator = 0; } else { return; }
+        if (runCounter++ > 8) { runCounter = 0; } else { return; }
         for (int i = 0, count = BlockUpdateIndex.IndexCount("water-flow"); i < count; i++)
         {
             GridCell c = BlockUpdateIndex.PopIndex("water-flow");
@@ -39,7 +39,7 @@ public static class WaterCycle
         ushort block = BlockUpdateFunctions.Get(x, y, z);
         if (block == BlockId.Water)
         {
-            BlockUpdateIndex.AppIndex("water-flow", new GridCell(x, y, z, BlockId.Water));
+            BlockUpdateIndex.AppendIndex("water-flow", new GridCell(x, y, z, BlockId.Water));
         }
     }
 
@@ -48,6 +48,6 @@ public static class WaterCycle
         ushort block = BlockUpdateFunctions.Get(x, y, z);
         if (!Argosy.Get(block).Erodable) { return; }
         BlockUpdateFunctions.Set(x, y, z, BlockId.Water);
-        BlockUpdateIndex.AppIndex("water-flow", new GridCell(x, y, z, BlockId.Water));
+        BlockUpdateIndex.AppendIndex("water-flow", new GridCell(x, y, z, BlockId.Water));
     }
 }

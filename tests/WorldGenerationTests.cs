@@ -102,7 +102,7 @@ public class WorldGenerationTests
     public void CavesLineUpWhereChunksOverlap()
     {
         //-- the same world cells filled from chunks 16 blocks apart come out the same
-        Action<ChunkData> nether = NetherTerrain.FillCell;
+        Action<ChunkData> nether = NetherTerrain.FillChunk;
         var fills = typeof(BiomeData).Assembly.GetTypes()
             .Where(t => !t.IsAbstract && t.IsSubclassOf(typeof(BiomeData)))
             .Select(t => (Activator.CreateInstance(t) as BiomeData))

@@ -17,11 +17,11 @@ namespace Bratevan
             };
 
             //Encrypt the byte array
-            ICryptoTransform DESEncrypto = desEncryptor.CreateEncryptor();
+            ICryptoTransform encryptor = desEncryptor.CreateEncryptor();
 
             Console.WriteLine("test");
 
-            byte[] returnableArray = DESEncrypto.TransformFinalBlock(input, 0, input.Length);
+            byte[] returnableArray = encryptor.TransformFinalBlock(input, 0, input.Length);
 
             desEncryptor.Clear();
 
@@ -41,11 +41,11 @@ namespace Bratevan
                 };
 
                 //Decrypt the byte array
-                ICryptoTransform DESDecrypto = desEncryptor.CreateDecryptor();
+                ICryptoTransform decryptor = desEncryptor.CreateDecryptor();
 
                 Console.WriteLine("tesst");
 
-                byte[] returnableArray = DESDecrypto.TransformFinalBlock(input, 0, input.Length);
+                byte[] returnableArray = decryptor.TransformFinalBlock(input, 0, input.Length);
 
                 desEncryptor.Clear();
 

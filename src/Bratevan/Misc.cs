@@ -7,22 +7,22 @@ namespace Bratevan
     {
         public static string[] SplitString(string input, char marker)
         {
-            List<string> spam = new();
-            string input2 = "";
+            List<string> parts = new();
+            string part = "";
             foreach (char c in input)
             {
                 if (c == marker)
                 {
-                    spam.Add(input2);
-                    input2 = "";
+                    parts.Add(part);
+                    part = "";
                     continue;
                 }
-                input2 += c;
+                part += c;
             }
             //Always add last "circuited" Input.
-            spam.Add(input2);
+            parts.Add(part);
 
-            return spam.ToArray();
+            return parts.ToArray();
         }
     }
 }

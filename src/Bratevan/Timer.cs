@@ -38,7 +38,7 @@ namespace Bratevan
         /// <returns></returns>
         public static double Stop(int id)
         {
-            double spam = 0;
+            double elapsed = 0;
             mutex.WaitOne();
             try
             {
@@ -47,11 +47,11 @@ namespace Bratevan
                     timers.Add(id, new());
                 }
                 timers[id].Stop();
-                spam = timers[id].Elapsed.TotalMilliseconds;
+                elapsed = timers[id].Elapsed.TotalMilliseconds;
                 timers.Remove(id);
             }
             finally { mutex.ReleaseMutex(); }
-            return spam;
+            return elapsed;
         }
 
         /// <summary>
