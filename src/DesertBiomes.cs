@@ -17,7 +17,7 @@ public class OasisDesertBiome : BiomeData
     public override void FillStack(ChunkData chunk, int x, int z, int height)
     {
         int wx = chunk.position.x + x, wz = chunk.position.z + z;
-        for (int y = 0; y < 32; ++y)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; ++y)
         {
             int wy = chunk.position.y + y;
             if(wy < -29)
@@ -57,7 +57,7 @@ public class OasisDesertBiome : BiomeData
         //fill holes below sea level with water
         if(EnableCaves)
         {
-            for(int y = 0; y < 32; ++y)
+            for(int y = 0; y < ChunkData.CHUNK_SIZE; ++y)
             {
                 int wy = chunk.position.y + y;
                 if(wy <= 64 && wy >= 42 && chunk[x, y, z] == BlockId.Air)
@@ -127,7 +127,7 @@ public class StandardDesertBiome : BiomeData
     public override void FillStack(ChunkData chunk, int x, int z, int height)
     {
         int wx = chunk.position.x + x, wz = chunk.position.z + z;
-        for (int y = 0; y < 32; ++y)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; ++y)
         {
             int wy = chunk.position.y + y;
             if(wy < -29)
@@ -167,7 +167,7 @@ public class StandardDesertBiome : BiomeData
         //fill holes below sea level with water
         if(EnableCaves)
         {
-            for(int y = 0; y < 32; ++y)
+            for(int y = 0; y < ChunkData.CHUNK_SIZE; ++y)
             {
                 int wy = chunk.position.y + y;
                 if(wy <= 64 && wy >= 42 && chunk[x, y, z] == BlockId.Air)
@@ -237,7 +237,7 @@ public class SwampDesertBiome : BiomeData
     public override void FillStack(ChunkData chunk, int x, int z, int height)
     {
         int wx = chunk.position.x + x, wz = chunk.position.z + z;
-        for (int y = 0; y < 32; ++y)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; ++y)
         {
             int wy = chunk.position.y + y;
             if(wy < -29)
@@ -277,7 +277,7 @@ public class SwampDesertBiome : BiomeData
         //fill holes below sea level with water
         if(EnableCaves)
         {
-            for(int y = 0; y < 32; ++y)
+            for(int y = 0; y < ChunkData.CHUNK_SIZE; ++y)
             {
                 int wy = chunk.position.y + y;
                 if(wy <= 64 && wy >= 42 && chunk[x, y, z] == BlockId.Air)

@@ -39,7 +39,7 @@ public class LakeBiome : BiomeData
     {
         int wx = chunk.position.x + x;
         int wz = chunk.position.z + z;
-        for (int y = 0; y < 32; y++)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
         {
             int wy = chunk.position.y + y;
             if (wy >= -29)
@@ -65,7 +65,7 @@ public class LakeBiome : BiomeData
                 chunk[x,y,z] = TerrainFunctions.GenStoneLayer(wx, wy, wz);
             }
         }
-        for (int y = 0; y < 32; y++)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
         {
             int wy = chunk.position.y + y;
             if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)

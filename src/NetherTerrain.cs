@@ -19,11 +19,11 @@ public static class NetherTerrain
     {
         //---- z x
 
-        for (int x = 0; x < 32; x++)
+        for (int x = 0; x < ChunkData.CHUNK_SIZE; x++)
         {
             int wx = chunk.position.x + x;
 
-            for (int z = 0; z < 32; z++)
+            for (int z = 0; z < ChunkData.CHUNK_SIZE; z++)
             {
                 //-- area
 
@@ -36,7 +36,7 @@ public static class NetherTerrain
 
                 //---- y
 
-                for (int y = 0; y < 32; y++)
+                for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
                 {
                     //-- y
 

@@ -61,7 +61,7 @@ public class StandardForestBiome_Birch : BiomeData
     {
         int wx = chunk.position.x + x;
         int wz = chunk.position.z + z;
-        for (int y = 0; y < 32; y++)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
         {
             int wy = chunk.position.y + y;
             if (wy >= -29)
@@ -108,7 +108,7 @@ public class StandardForestBiome_Birch : BiomeData
         }
         if (EnableCaves)
         {
-            for (int y = 0; y < 32; y++)
+            for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
             {
                 int wy = chunk.position.y + y;
                 if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)

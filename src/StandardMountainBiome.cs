@@ -79,7 +79,7 @@ public class HugeMountainBiome : BiomeData
     {
         int wx = chunk.position.x + x;
         int wz = chunk.position.z + z;
-        for (int y = 0; y < 32; y++)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
         {
             int wy = chunk.position.y + y;
             if (wy >= -29)
@@ -131,7 +131,7 @@ public class HugeMountainBiome : BiomeData
         }
         if (EnableCaves)
         {
-            for (int y = 0; y < 32; y++)
+            for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
             {
                 int wy = chunk.position.y + y;
                 if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)
@@ -388,7 +388,7 @@ public class StandardMountainBiome : BiomeData
     {
         int wx = chunk.position.x + x;
         int wz = chunk.position.z + z;
-        for (int y = 0; y < 32; y++)
+        for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
         {
             int wy = chunk.position.y + y;
             if (wy >= -29)
@@ -443,7 +443,7 @@ public class StandardMountainBiome : BiomeData
         }
         if (EnableCaves)
         {
-            for (int y = 0; y < 32; y++)
+            for (int y = 0; y < ChunkData.CHUNK_SIZE; y++)
             {
                 int wy = chunk.position.y + y;
                 if (wy <= 64 && wy >= 42 && chunk[x,y,z] == BlockId.Air)
