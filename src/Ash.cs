@@ -28,9 +28,6 @@ public class Ash : BlockData
     public override bool Selectable { get { return true; } }
     public override bool CanBePlacedOn { get { return false; } }
     public override bool Extendable { get { return true; } }
-    /// <summary>
-    /// 0.50 is the lowest non-zero Strength here; only the two flowers go lower, at 0.00.
-    /// </summary>
     public override float Strength { get { return 0.50f; } }
     public override MeshUVSet UVSet
     {

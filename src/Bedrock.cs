@@ -25,10 +25,6 @@ public class Bedrock : BlockData
     public override bool Selectable { get { return true; } }
     public override bool CanBePlacedOn { get { return false; } }
     public override bool Extendable { get { return true; } }
-    /// <summary>
-    /// 256 is by far the largest Strength among these blocks; the next highest is Bloodstone at
-    /// 3.50.
-    /// </summary>
     public override float Strength { get { return 256.00f; } }
     public override MeshUVSet UVSet
     {

@@ -35,7 +35,7 @@ public class CraftingTable : BlockData
         get
         {
             // The four side pairs use (1, 4), PY uses (1, 5) and NY uses (4, 2), which gives three
-            // different sets of coordinates. No other pair in these blocks has an X of 4.
+            // different sets of coordinates.
             return new MeshUVSet()
             {
                 PX_X = 1, PX_Y = 4,

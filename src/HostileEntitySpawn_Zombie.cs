@@ -17,8 +17,7 @@ using Torlelix.Entities.Hostile;
 public class HostileEntitySpawn_Zombie : EntityBlockBase
 {
     /// <summary>
-    /// Id 33 comes between the passive markers (30 to 32) and HellZombie (34); each block in the
-    /// document returns a different Id.
+    /// Id 33 comes between the passive markers (30 to 32) and HellZombie (34).
     /// </summary>
     public override ushort Id { get { return BlockId.HostileEntitySpawn_Zombie; } }
     public override string Name { get { return "HostileEntitySpawn_Zombie Block"; } }

@@ -63,9 +63,6 @@ public class Ore_Iron : BlockData
             return true;
         }
     }
-    /// <summary>
-    /// False, like the other ores, so only the mushroom kinds shown here return true.
-    /// </summary>
     public override bool CanBePlacedOn
     {
         get

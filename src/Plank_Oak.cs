@@ -42,9 +42,6 @@ public class Plank_Oak : BlockData
             return false;
         }
     }
-    /// <summary>
-    /// True here and false for every stone, ore, mushroom, torch and test kind shown.
-    /// </summary>
     public override bool Flamable
     {
         get
@@ -88,10 +85,6 @@ public class Plank_Oak : BlockData
             return 3f;
         }
     }
-    /// <summary>
-    /// Of the kinds shown, only this one overrides IsFuel and FuelStrength; the others keep the
-    /// BlockData values.
-    /// </summary>
     public override bool IsFuel
     {
         get

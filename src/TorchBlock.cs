@@ -44,9 +44,6 @@ public class TorchBlock : EntityBlockBase
         }
     }
 
-    /// <summary>
-    /// Returns true, which makes the torch the only erodable kind among those shown.
-    /// </summary>
     public override bool Erodable
     {
         get
@@ -87,10 +84,6 @@ public class TorchBlock : EntityBlockBase
         }
     }
 
-    /// <summary>
-    /// Strength 1, the lowest non-zero value among the kinds shown; only the mushrooms are lower,
-    /// at 0.
-    /// </summary>
     public override float Strength
     {
         get
