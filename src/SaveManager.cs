@@ -155,31 +155,37 @@ public static class SaveManager
 
     #region Entity Saving
 
+    //-- leaves save on their connections' threads and the tick saves too: one save at a time
+    static readonly object sync = new object();
+
     public static void SaveEntities(bool log)
     {
         try
         {
-            //-- get
+            lock (sync)
+            {
+                //-- get
 
-            Dictionary<ulong, Entity> data = EntityManager.GetEntityData();
+                Dictionary<ulong, Entity> data = EntityManager.GetEntityData();
 
-            //-- write beside the old save, which stays until the new one is complete
+                //-- write beside the old save, which stays until the new one is complete
 
-            File.WriteAllBytes(Config.Runtime.Values.WorldPath + "/entity.dat.tmp", GenerateEntitySave());
+                File.WriteAllBytes(Config.Runtime.Values.WorldPath + "/entity.dat.tmp", GenerateEntitySave());
 
-            //-- remove
+                //-- remove
 
-            if (File.Exists(Config.Runtime.Values.WorldPath + "/entity.dat"))
-                File.Delete(Config.Runtime.Values.WorldPath + "/entity.dat");
+                if (File.Exists(Config.Runtime.Values.WorldPath + "/entity.dat"))
+                    File.Delete(Config.Runtime.Values.WorldPath + "/entity.dat");
 
-            //-- save
+                //-- save
 
-            File.Move(Config.Runtime.Values.WorldPath + "/entity.dat.tmp", Config.Runtime.Values.WorldPath + "/entity.dat");
+                File.Move(Config.Runtime.Values.WorldPath + "/entity.dat.tmp", Config.Runtime.Values.WorldPath + "/entity.dat");
 
-            //-- log
+                //-- log
 
-            if (log)
-                Logging.Log("Saved Entites: " + data.Count);
+                if (log)
+                    Logging.Log("Saved Entites: " + data.Count);
+            }
         }
         catch (System.Exception e)
         {

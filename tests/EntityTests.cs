@@ -1,4 +1,9 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Bratevan.Compression;
 using BlitzBit;
 using Xunit;
 
@@ -92,5 +97,28 @@ public class EntityTests
             anna.Send(10, "anna", 0f, 0f, 0f);
             Assert.Equal(id, Spawned(anna, 3));
         }
+    }
+
+    [Fact]
+    public void PlayersLeavingTogetherKeepTheEntitySave()
+    {
+        using ServerProcess server = new ServerProcess().Start();
+        TestClient[] players = Enumerable.Range(0, 5).Select(i => server.Login("p" + i)).ToArray();
+        for (int i = 0; i < 3; i++)
+        {
+            players[0].Send(15, 1, 4f, 0f, 0f, new byte[0]);
+            Spawned(players[0], 1);
+        }
+
+        Parallel.ForEach(players, player => player.Dispose());
+        DateTime end = DateTime.Now.AddSeconds(30);
+        while (server.Output.Split('\n').Count(l => l.Contains("Saved Entites") || l.Contains("Failed to save entities")) < 5)
+        {
+            Assert.True(DateTime.Now < end, server.Output);
+            Thread.Sleep(50);
+        }
+
+        Assert.DoesNotContain("Failed to save entities", server.Output);
+        Assert.Equal(3, BitConverter.ToInt32(GZipCompression.Decompress(File.ReadAllBytes(server.World("entity.dat")))));
     }
 }
